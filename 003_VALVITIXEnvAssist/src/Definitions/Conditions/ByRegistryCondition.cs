@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Win32;
+using VALVITIX.EnvAssist.Definitions.Contracts;
+
+namespace VALVITIX.EnvAssist.Definitions.Conditions
+{
+	/// <summary>
+	/// 注册表条件
+	/// </summary>
+	[Serializable]
+	public class ByRegistryCondition : AbstractCondition
+	{
+		public override ConditionType Type
+		{
+			get { return ConditionType.ByRegistry; }
+		}
+
+		/// <summary>
+		/// 名称
+		/// </summary>
+		public string Name { get; set; }
+
+		/// <summary>
+		/// 获得系统实际值
+		/// </summary>
+		/// <returns></returns>
+		public override object GetSysValue()
+		{
+			RegistryKey reg = null;
+			if (this.Path.StartsWith("HKEY_CLASSES_ROOT", StringComparison.InvariantCultureIgnoreCase))
+			{
+				reg = Registry.ClassesRoot;
+			}
+			else if (this.Path.StartsWith("HKEY_CURRENT_USER", StringComparison.InvariantCultureIgnoreCase))
+			{
+				reg = Registry.CurrentUser;
+			}
+			else if (this.Path.StartsWith("HKEY_LOCAL_MACHINE", StringComparison.InvariantCultureIgnoreCase))
+			{
+				reg = Registry.LocalMachine;
+			}
+			else if (this.Path.StartsWith("HKEY_USERS", StringComparison.InvariantCultureIgnoreCase))
+			{
+				reg = Registry.Users;
+			}
+			else if (this.Path.StartsWith("HKEY_CURRENT_CONFIG", StringComparison.InvariantCultureIgnoreCase))
+			{
+				reg = Registry.CurrentConfig;
+			}
+			else
+			{
+				throw new Exception("未知注册表项：" + this.Path);
+			}
+			// Everything after the first backslash is the subkey path; a bare hive name with no
+			// backslash yields the whole string as the subkey path.
+			int firstPos = this.Path.IndexOf("\\");
+			string subPath = this.Path.Substring(firstPos + 1);
+			// OpenSubKey opens read-only and returns null when the key is missing, so the next
+			// line throws for an absent key.
+			RegistryKey subReg = reg.OpenSubKey(subPath);
+			// Cached here so IsMatch can test for a subkey named Name; GetSysValue must run first
+			// or the list stays empty.
+			subNames = subReg.GetSubKeyNames().ToList();
+			return subReg.GetValue(this.Name);
+		}
+
+		private List<string> subNames = new List<string>();
+		public override bool IsMatch()
+		{
+			object sysValue = GetSysValue();
+			// Only the first operation picks the mode; Exists and NotExists test subkey names, not
+			// the value named Name.
+			if (this.Operation[0] == OperationType.Exists)
+			{
+				return subNames.Contains(Name);
+			}
+			else if (this.Operation[0] == OperationType.NotExists)
+			{
+				return !subNames.Contains(Name);
+			}
+			else
+			{
+				return ValueType.Compare(sysValue, this.OperationOption, this.Value, this.Operation);
+			}
+		}
+
+	}
+}

@@ -1,0 +1,41 @@
+using System.IO;
+using System.IO.Compression;
+
+namespace VALVITIX.Utils.Compression
+{
+    public abstract class AbstractCompressionHelper<T>: ICompressionHelper where T : Stream
+    {
+        public MemoryStream Decompress(Stream input)
+        {
+            MemoryStream ms = new MemoryStream();
+            // Disposing this also closes input. ms is left positioned at its end, so rewind it
+            // before reading.
+            using (T stream = this.CreateCompressStream(input, CompressionMode.Decompress))
+            {
+                stream.CopyTo(ms);
+            }
+            return ms;
+        }
+
+        public MemoryStream Compress(Stream input)
+        {
+            MemoryStream ms = new MemoryStream();
+            // Disposing flushes the final compressed block into ms but also closes ms. Read the
+            // result with ToArray, since Position and Read throw afterwards.
+            using (T stream = this.CreateCompressStream(ms, CompressionMode.Compress))
+            {
+                input.CopyTo(stream);
+            }
+            return ms;
+        }
+
+        /// <summary>
+        /// 获取压缩/解压流
+        /// 由特定的子类实现
+        /// </summary>
+        /// <param name="s">输入流</param>
+        /// <param name="m">操作模式： 压缩/解压</param>
+        /// <returns>输出流</returns>
+        protected abstract T CreateCompressStream(Stream s, CompressionMode m);
+    }
+}

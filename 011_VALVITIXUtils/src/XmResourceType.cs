@@ -1,0 +1,20 @@
+using System.IO.Compression;
+
+namespace VALVITIX.Utils
+{
+    public enum XmResourceType
+    {
+        None = 0,
+        Cursor = 1,
+        Bitmap = 2,
+        Icon = 3,
+        Font = 8,
+        RCData = 10,
+        /// <summary>
+        /// Group types are their base type plus 11, so 12 here and 14 for GroupIcon.
+        /// </summary>
+        GroupCursor = 1 + 11,
+        GroupIcon = 3 + 11,
+        Manifest = 24
+    }
+}
