@@ -26,6 +26,14 @@ namespace VALVITIX.AppSettings
         { 
         }
 
+        /// <summary>
+        /// 未找到时返回null
+        /// </summary>
+        public string GetValue(string key)
+        {
+            return GetValue<string>(key, null);
+        }
+
         public string GetValue(string key, string defaultValue)
         { 
             return GetValue<string>(key, defaultValue);

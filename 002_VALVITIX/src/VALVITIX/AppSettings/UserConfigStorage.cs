@@ -111,6 +111,14 @@ namespace VALVITIX.AppSettings
             return this.GetValue<string>(key, defaultValue);
         }
 
+        /// <summary>
+        /// 获取配置，未找到时返回类型的默认值
+        /// </summary>
+        public T GetValue<T>(string key)
+        {
+            return this.GetValue<T>(key, default(T));
+        }
+
         public T GetValue<T>(string key, T defaultValue)
         {
             lock (_lockObj)

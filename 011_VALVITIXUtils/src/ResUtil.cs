@@ -7,7 +7,7 @@ using System.Text;
 
 namespace VALVITIX.Utils
 {
-    internal class ResUtil
+    public class ResUtil
     {
         /// <summary>
         /// Splitting on both '\r' and '\n' and dropping empty entries drops blank lines and accepts
