@@ -10,7 +10,7 @@ work=$(mktemp -d)
 mkdir -p "$work/appdata" "$work/temp"
 set +e
 MONO_IOMAP=all appdata="$work/appdata" temp="$work/temp" TMPDIR="$work/temp" \
-  xvfb-run -a -s "-screen 0 1280x800x24" mono "$runner" bin/VALVITIX.Tests.dll -parallel none -noshadow | tee "$work/out.txt"
+  xvfb-run -a -s "-screen 0 1280x800x24" mono "$runner" bin/VALVITIX.Tests.dll -parallel none -noshadow -appdomains denied | tee "$work/out.txt"
 rc=${PIPESTATUS[0]}
 set -e
 total=$(grep -oE 'Total: [0-9]+' "$work/out.txt" | tail -1 | grep -oE '[0-9]+' || echo 0)
