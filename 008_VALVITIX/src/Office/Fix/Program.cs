@@ -14,6 +14,8 @@ namespace VALVITIX.Office.Fix
         [STAThread]
         static void Main(string[] args)
         {
+            Costura.AssemblyLoader.Attach();
+
             // Visual style settings must be applied before the first window is created, so both
             // calls stay ahead of the hook and Application.Run.
             Application.EnableVisualStyles();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Rect = System.Windows.Rect;
 using System.Windows.Automation;
 using WindowsInput;
 using System.Windows.Forms;
