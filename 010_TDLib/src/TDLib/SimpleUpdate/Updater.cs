@@ -15,6 +15,8 @@ using TDLib.SimpleUpdate.Outers.Utils;
 using TDLib.Utils;
 using TDLib.SimpleUpdate.Outers;
 using VALVITIX.Utils;
+using VALVITIX.Utils.Compression;
+using VALVITIX.Windows.Dialogs;
 
 namespace TDLib.SimpleUpdate
 {
@@ -530,7 +532,7 @@ namespace TDLib.SimpleUpdate
         }
 
         private static byte[] DecodeData(byte[] data) {
-            return DeflateStreamUtil.Decompress(new MemoryStream(data)).ToArray();
+            return new DeflateHelper().Decompress(new MemoryStream(data)).ToArray();
         }
 
         private static string CombineWithinRoot(string root, string relativePath) {
