@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -125,9 +126,10 @@ namespace TDLib.SimpleUpdate
                 {
                     // A switch that is last, or followed by another switch, returns an empty
                     // string, not null, so "present without value" can be told apart from
-                    // "absent".
+                    // "absent". An existing file or folder path (which starts with "/" on Unix)
+                    // is a value, not a switch.
                     if (i == args.Length - 1) return string.Empty;
-                    if (args[i + 1].StartsWith("/")) return string.Empty;
+                    if (args[i + 1].StartsWith("/") && !File.Exists(args[i + 1]) && !Directory.Exists(args[i + 1])) return string.Empty;
                     return args[i + 1];
                 }
             }

@@ -87,7 +87,7 @@ namespace TDLib.SimpleUpdate
                 string url = Instance.Context.UpdateDownloadUrl;
                 int pos = url.LastIndexOf("/");
                 packageBaseUrl = url.Substring(0, pos);
-                root.GetOrAddChildNode("PackageBaseUrl").InnerText = packageBaseUrl;
+                root.GetOrAddChildNode("PackageBaseUrl", true).InnerText = packageBaseUrl;
             }
             StringBuilder sb = new StringBuilder(); using (StringWriter sw = new StringWriter(sb)) { doc.Save(sw); }
             return sb.ToString();
@@ -537,7 +537,7 @@ namespace TDLib.SimpleUpdate
 
         private static string CombineWithinRoot(string root, string relativePath) {
             string rootPath = Path.GetFullPath(string.IsNullOrEmpty(root) ? "." : root);
-            string rootPrefix = rootPath.EndsWith("\\") ? rootPath : rootPath + "\\";
+            string rootPrefix = rootPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? rootPath : rootPath + Path.DirectorySeparatorChar;
             string fullPath = Path.GetFullPath(rootPrefix + (relativePath ?? ""));
             if (!fullPath.Equals(rootPath, StringComparison.OrdinalIgnoreCase) &&
                 !fullPath.StartsWith(rootPrefix, StringComparison.OrdinalIgnoreCase)) {

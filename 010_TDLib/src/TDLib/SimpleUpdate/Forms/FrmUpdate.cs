@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using TDLib.SimpleUpdate.Definitions;
 
@@ -27,7 +28,9 @@ namespace TDLib.SimpleUpdate.Forms
 
         private void Updater_PackageDownloadProgressChanged(object sender, EventArgs e)
         {
-            PackageInfo package = Updater.Instance.Context.Packages.Find(p => p.IsDownloading);
+            // 事件异步送达，包可能已下载完成：此时显示最后完成的包
+            List<PackageInfo> packages = Updater.Instance.Context.Packages;
+            PackageInfo package = packages.Find(p => p.IsDownloading) ?? packages.FindLast(p => p.IsDownloaded);
             if (package == null) return;
             lblPackage.Text = "正在下载：" + package.FileName;
             int percent = package.PackageSize > 0 ? (int)Math.Min(100, package.DownloadedSize * 100 / package.PackageSize) : 0;
