@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml;
 
 using System.IO;
-using VALVITIX.XmlElementAttribute;
 using VALVITIX.EnvAssist.Definitions;
 using VALVITIX.EnvAssist.Definitions.Roles;
 using VALVITIX.EnvAssist.Definitions.Regions;
@@ -143,7 +142,7 @@ namespace VALVITIX.EnvAssist
 
         public ConfigInfo Read()
         {
-            return Read("https://configs.example/client/tools-product/test/PackagesCheckConfig.xml");
+            return Read(GlobalContexts.CONFIG_XML_PATH);
         }
 
         private List<RoleInfo> ReadRoles(XmlNodeList roleNodeList, List<PackageInfo> packages )

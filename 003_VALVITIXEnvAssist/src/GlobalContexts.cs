@@ -8,9 +8,7 @@ using System.Windows.Forms;
 using VALVITIX.EnvAssist.Definitions.Regions;
 using VALVITIX.EnvAssist.Forms;
 using VALVITIX.AppSettings;
-using VALVITIX.AppSettings.BackUpStorage;
 using VALVITIX.Log;
-using VALVITIX.Network.Download;
 using VALVITIX.Utils;
 using VALVITIX.Windows.Dialogs;
 
@@ -30,14 +28,14 @@ namespace VALVITIX.EnvAssist
 		/// <summary>
 		/// 全量配置文件url
 		/// </summary>
-		public const string CONFIG_XML_PATH =
-			"https://tools.example/client/tools-product/test/PackagesCheckConfig.xml";
+		public static readonly string CONFIG_XML_PATH = AppSettingsUtil.Instance.GetValue("configXmlPath",
+			"https://tools.example/client/tools-product/test/PackagesCheckConfig.xml");
 
 		/// <summary>
 		/// 自动升级配置文件url
 		/// </summary>
-		public const string AUTOUPDATE_XML_PATH =
-			"https://tools.example/client/tools-product/EA-shanxi/AutoUpdateConfig.xml";
+		public static readonly string AUTOUPDATE_XML_PATH = AppSettingsUtil.Instance.GetValue("autoUpdateXmlPath",
+			"https://tools.example/client/tools-product/EA-shanxi/AutoUpdateConfig.xml");
 
 		/// <summary>
 		/// 日志输出的文件路径
@@ -282,7 +280,7 @@ namespace VALVITIX.EnvAssist
 		#region 北京山西离线环境
 
 		// 代理mapping文件
-		public static readonly string AppMappingUrl = "https://tools.example/client/tools-product/test/appMappings.json";
+		public static readonly string AppMappingUrl = AppSettingsUtil.Instance.GetValue("appMappingUrl", "https://tools.example/client/tools-product/test/appMappings.json");
 
 		/// <summary>
 		/// 是否离线环境

@@ -78,7 +78,7 @@ namespace VALVITIX.EnvAssist
 				args[i] = args[i].Replace("&amp;", "&").Replace("%3a", ":").Replace("%3A", ":").Replace("%26", "&").Replace("%2f", "/").Replace("%2F", "/");
 			}
 			// 升级流程
-			UpgradHelper.AutoUpdate(args, "https://tools.example/client/tools-product/EA-shanxi/AutoUpdateConfig.xml", "/client/tools-product/EA/AutoUpdateConfig.xml");
+			UpgradHelper.AutoUpdate(args, GlobalContexts.AUTOUPDATE_XML_PATH, "/client/tools-product/EA/AutoUpdateConfig.xml");
 
 			FrmSplashMini.SetSplashTip("正在读取服务器配置...");
 			ValvitixProtocolParser.Initialize(new Uri(GlobalContexts.AppMappingUrl), GlobalContexts.IsOfflineEnvironment);

@@ -52,10 +52,11 @@ namespace VALVITIX.Log
         private void InitLogFile(string logFilePath)
         {
             _logFileBeforeBackup = logFilePath;
-            // A path counts as absolute only when its second character is ':' as in
-            // "D:\\logs\\a.txt"; anything else is joined to the entry assembly's folder. A path
-            // shorter than two characters throws IndexOutOfRangeException here.
-            if (logFilePath.Trim()[1].ToString() != ":")
+            // A path counts as absolute when its second character is ':' as in
+            // "D:\\logs\\a.txt", or when it starts with '/' (Unix); anything else is joined to the
+            // entry assembly's folder. A path shorter than two characters throws
+            // IndexOutOfRangeException here.
+            if (logFilePath.Trim()[1].ToString() != ":" && !logFilePath.StartsWith("/"))
             {
                 _logFileBeforeBackup = this.GetEntryFileDir() + "\\" + logFilePath.TrimStart(new char[] { '\\' });
             }

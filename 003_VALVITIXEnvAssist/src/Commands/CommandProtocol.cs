@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using VALVITIX.CommandParser;
 using VALVITIX.EnvAssist.Forms;
-using VALVITIX.EnvAssist.Models;
 using VALVITIX.HttpProtocol;
 using Timer = System.Timers;
 using System.Windows.Forms;
@@ -13,6 +12,7 @@ using VALVITIX.EnvAssist.Definitions;
 using System.Diagnostics;
 using Environment = System.Environment;
 using VALVITIX.AppSettings;
+using Mono.Options;
 
 namespace VALVITIX.EnvAssist.Commands
 {

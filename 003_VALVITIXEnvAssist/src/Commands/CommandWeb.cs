@@ -9,6 +9,7 @@ using VALVITIX.EnvAssist.Forms;
 using VALVITIX.Protocol.BrowserAsso;
 using VALVITIX.Windows.Dialogs;
 using VALVITIX.Windows.Forms;
+using Mono.Options;
 
 namespace VALVITIX.EnvAssist.Commands
 {
@@ -40,7 +41,7 @@ namespace VALVITIX.EnvAssist.Commands
                 }
                 if (args.Region == null)
                 {
-                    args.Region = Regions.RegionType.BeiJingVersion;
+                    args.Region = Definitions.Regions.RegionType.BeiJingVersion;
                 }
             }
             catch (Exception ex)

@@ -1,7 +1,6 @@
 using System;
 using VALVITIX.EnvAssist.Definitions.Conditions;
 using VALVITIX.EnvAssist.Definitions.ValueTypes;
-using VALVITIX.EnvAssist.Models.Types;
 using VALVITIX.EnvAssist.Utils;
 using VALVITIX.EnvAssist.Definitions.OperationOptions;
 

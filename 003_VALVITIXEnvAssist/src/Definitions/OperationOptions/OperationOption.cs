@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using VALVITIX.EnvAssist.Models.Definitions.Json;
 
 namespace VALVITIX.EnvAssist.Definitions.OperationOptions
 {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using VALVITIX.EnvAssist.Models.Definitions.Json;
 
 namespace VALVITIX.EnvAssist.Definitions.Regions
 {

@@ -4,7 +4,7 @@ using VALVITIX.EnvAssist.Definitions.Conditions;
 using System.Diagnostics;
 using VALVITIX.EnvAssist.Definitions.Contracts;
 
-namespace VALVITIX.EnvAssist.Definitions
+namespace VALVITIX.EnvAssist.Definitions.Conditions
 {
     [Serializable]
     public class ByFileCondition : AbstractCondition
