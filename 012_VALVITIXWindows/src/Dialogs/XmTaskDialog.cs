@@ -51,6 +51,8 @@ namespace VALVITIX.Windows.Dialogs
             _buttonTypeControlMap.Add(DialogResult.Ignore, buttonIgnore);
             _buttonTypeControlMap.Add(DialogResult.No, buttonNo);
             _buttonTypeControlMap.Add(DialogResult.Cancel, buttonCancel);
+            // Esc 按下可见的取消按钮
+            CancelButton = buttonCancel;
         }
 
         private void XmTaskDialog_Load(object sender, EventArgs e)
