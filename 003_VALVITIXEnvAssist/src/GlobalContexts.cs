@@ -226,8 +226,11 @@ namespace VALVITIX.EnvAssist
 			try
 			{
 				string fileName = GlobalContexts.APP_USER_DATA_DIR + "\\lock.file";
-				using (new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write))
+				using (var fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write))
 				{
+					// Mono 不在进程间检查共享模式，再加一个字节锁
+					fs.Lock(0, 1);
+					fs.Unlock(0, 1);
 				}
 				return false;
 			}
@@ -251,6 +254,7 @@ namespace VALVITIX.EnvAssist
 				_lockFileStream = new FileStream(GlobalContexts.APP_USER_DATA_DIR + "\\lock.file",
 					FileMode.OpenOrCreate,
 					FileAccess.Write);
+				_lockFileStream.Lock(0, 1);
 			}
 			catch (Exception e)
 			{

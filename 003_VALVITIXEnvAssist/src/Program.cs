@@ -53,7 +53,7 @@ namespace VALVITIX.EnvAssist
 			FrmSplashMini.OnClosedByUser += (s, e) => Environment.Exit(0);
 			FrmSplashMini.ShowSplash();
 			FrmSplashMini.SetSplashTip("正在检测代理设置...");
-			var isOffline = ProxyAutoSelector.Instance.AutoSelect(GlobalContexts.AppMappingUrl);
+			var isOffline = !ProxyAutoSelector.Instance.AutoSelect(GlobalContexts.AppMappingUrl);
 			if (isOffline)
 				GlobalContexts.IsOfflineEnvironment = true;
 			GlobalContexts.Logger.Info("正在启动程序...");

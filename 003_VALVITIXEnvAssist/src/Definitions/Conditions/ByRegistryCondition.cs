@@ -70,15 +70,15 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 		public override bool IsMatch()
 		{
 			object sysValue = GetSysValue();
-			// Only the first operation picks the mode; Exists and NotExists test subkey names, not
-			// the value named Name.
+			// Only the first operation picks the mode; Exists and NotExists test subkey names
+			// (ignoring case, as the registry does), not the value named Name.
 			if (this.Operation[0] == OperationType.Exists)
 			{
-				return subNames.Contains(Name);
+				return subNames.Contains(Name, StringComparer.OrdinalIgnoreCase);
 			}
 			else if (this.Operation[0] == OperationType.NotExists)
 			{
-				return !subNames.Contains(Name);
+				return !subNames.Contains(Name, StringComparer.OrdinalIgnoreCase);
 			}
 			else
 			{
