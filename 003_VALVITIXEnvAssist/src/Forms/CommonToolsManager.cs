@@ -21,9 +21,9 @@ namespace VALVITIX.EnvAssist.Forms
             Dictionary<String,String> tools = new Dictionary<string,String>();
             String dir = PathUtil.GetEntryFileDir();
 
-            tools.Add("示例平台协议修复工具", dir + "\\VALVITIX.Protocol.BrowserAsso.exe");
-            tools.Add("示例平台Office修复工具", dir + "\\VALVITIX.Office.Fix.exe");
-            tools.Add("北京ca卸载工具", dir + "\\BjcaUninstall.exe");
+            tools.Add("示例平台协议修复工具", System.IO.Path.Combine(dir, "VALVITIX.Protocol.BrowserAsso.exe"));
+            tools.Add("示例平台Office修复工具", System.IO.Path.Combine(dir, "VALVITIX.Office.Fix.exe"));
+            tools.Add("北京ca卸载工具", System.IO.Path.Combine(dir, "BjcaUninstall.exe"));
             return tools;
         }
     }
