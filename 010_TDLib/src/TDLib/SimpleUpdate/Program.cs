@@ -70,6 +70,7 @@ namespace TDLib.SimpleUpdate
                             Outers.Utils.Logger.GetLoggerManager().Debug("等待另一个自动更新程序结束...");
                         }
                     });
+                    tJudge.IsBackground = true; // 不让等待线程阻止本进程退出
                     tJudge.Start();
                     tJudge.Join(3000);
                     if (TDLib.Utils.FileLocker.IsFileLocked())

@@ -272,6 +272,7 @@ namespace TDLib.SimpleUpdate
                 packageNode.GetOrAddChildNode("dir").InnerText = package.RelativeDir;
                 packageNode.GetOrAddChildNode("file").InnerText = package.FileName;
                 packageNode.GetOrAddChildNode("size").InnerText = package.PackageSize.ToString();
+                packageNode.GetOrAddChildNode("encoded").InnerText = package.IsEncoded.ToString();
                 packageNode.GetOrAddChildNode("md5").InnerText = package.Md5;
             }
 
