@@ -152,6 +152,8 @@ namespace VALVITIX.EnvAssist
 				}
 			}
 			new CommandBuilder().SetUnknownCommandHandler(UnknownCommandHandler).GetCommand(args).Execute();
+			// 启动窗体在独立的前台线程中运行，命令结束时仍打开（如 protocol 无需检测时）会让进程无法退出
+			FrmSplashMini.CloseSplash();
 
 			DeleteEmptyLogFile();
 		}

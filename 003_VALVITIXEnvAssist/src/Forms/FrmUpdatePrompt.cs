@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using VALVITIX.AppSettings;
 using VALVITIX.EnvAssist.Controls;
 using VALVITIX.EnvAssist.Definitions;
+using VALVITIX.EnvAssist.Definitions.Solutions;
 using VALVITIX.Windows.Forms;
 
 namespace VALVITIX.EnvAssist.Forms
@@ -27,7 +28,10 @@ namespace VALVITIX.EnvAssist.Forms
                 var item = new PackageControlItem(package.Name);
                 item.SetPackageState(package);
                 item.SetLocalVersion(package.GetLocalVersion());
-                item.SetServerVersion(package.GetServerVersion());
+                item.SetServerVersion(string.IsNullOrEmpty(package.RequiredVersionDesc) ? package.GetServerVersion() : package.RequiredVersionDesc);
+                item.SetLblDescription(package.Description ?? string.Empty);
+                item.ClearDownloadProgress();
+                item.SetButtonState(package.Solutions != null && package.Solutions.Count > 0 && package.Solutions[0].Type == SolutionType.Visit ? PackageFixState.Visit : PackageFixState.Download, 1f);
                 item.InstallButtonClicked = () =>
                 {
                     if (!package.IsRunning)

@@ -362,6 +362,7 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 
 
                     if (regSubKey != null)
+                    using (regSubKey)
                     {
                         var name = regSubKey.GetValue("DisplayName");
                         // The match is a case-insensitive substring, so the first product whose

@@ -59,11 +59,13 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 			string subPath = this.Path.Substring(firstPos + 1);
 			// OpenSubKey opens read-only and returns null when the key is missing, so the next
 			// line throws for an absent key.
-			RegistryKey subReg = reg.OpenSubKey(subPath);
-			// Cached here so IsMatch can test for a subkey named Name; GetSysValue must run first
-			// or the list stays empty.
-			subNames = subReg.GetSubKeyNames().ToList();
-			return subReg.GetValue(this.Name);
+			using (RegistryKey subReg = reg.OpenSubKey(subPath))
+			{
+				// Cached here so IsMatch can test for a subkey named Name; GetSysValue must run first
+				// or the list stays empty.
+				subNames = subReg.GetSubKeyNames().ToList();
+				return subReg.GetValue(this.Name);
+			}
 		}
 
 		private List<string> subNames = new List<string>();
