@@ -43,6 +43,18 @@ namespace VALVITIX.EnvAssist.Controls
         /// </summary>
         public void AddPackage(PackageInfo packageInfo)
         {
+            var item = CreatePackageItem(packageInfo);
+            // 处理函数在点击时读取，可在添加之后再设置
+            item.InstallButtonClicked = () => _installButtonClicked?.Invoke(item, packageInfo);
+            item.Width = GetItemWidth(item);
+            flowLayoutPanelPackages.Controls.Add(item);
+        }
+
+        /// <summary>
+        /// 按包的状态、版本、说明和解决方案建一行（检测结果与更新提示共用）
+        /// </summary>
+        public static PackageControlItem CreatePackageItem(PackageInfo packageInfo)
+        {
             var item = new PackageControlItem(packageInfo.Name);
             // 一键安装按 Tag 取回每行对应的包
             item.Tag = packageInfo;
@@ -61,11 +73,7 @@ namespace VALVITIX.EnvAssist.Controls
                 item.SetButtonState(PackageFixState.Completed, 1f);
             else
                 item.SetButtonState(PackageFixState.Download, 1f);
-
-            // 处理函数在点击时读取，可在添加之后再设置
-            item.InstallButtonClicked = () => _installButtonClicked?.Invoke(item, packageInfo);
-            item.Width = GetItemWidth(item);
-            flowLayoutPanelPackages.Controls.Add(item);
+            return item;
         }
 
         /// <summary>

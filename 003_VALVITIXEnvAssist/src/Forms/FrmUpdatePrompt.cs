@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using VALVITIX.AppSettings;
 using VALVITIX.EnvAssist.Controls;
 using VALVITIX.EnvAssist.Definitions;
-using VALVITIX.EnvAssist.Definitions.Solutions;
 using VALVITIX.Windows.Forms;
 
 namespace VALVITIX.EnvAssist.Forms
@@ -25,13 +24,7 @@ namespace VALVITIX.EnvAssist.Forms
 
             foreach (var package in packages)
             {
-                var item = new PackageControlItem(package.Name);
-                item.SetPackageState(package);
-                item.SetLocalVersion(package.GetLocalVersion());
-                item.SetServerVersion(string.IsNullOrEmpty(package.RequiredVersionDesc) ? package.GetServerVersion() : package.RequiredVersionDesc);
-                item.SetLblDescription(package.Description ?? string.Empty);
-                item.ClearDownloadProgress();
-                item.SetButtonState(package.Solutions != null && package.Solutions.Count > 0 && package.Solutions[0].Type == SolutionType.Visit ? PackageFixState.Visit : PackageFixState.Download, 1f);
+                var item = CheckResultControl.CreatePackageItem(package);
                 item.InstallButtonClicked = () =>
                 {
                     if (!package.IsRunning)
