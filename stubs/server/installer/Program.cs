@@ -5,6 +5,7 @@
 //   copy <path>                copies this program to path (the installed program; its file version is 6.0)
 // Started with anything else (as the installed app, e.g. "web -v=..."), it appends its arguments to
 // start.log beside itself and shows them.
+// Copied into bin/ as BjcaUninstall.exe, it also stands in for the CA vendor's uninstall tool of EnvAssist's toolbox.
 using System;
 using System.IO;
 using System.Reflection;
