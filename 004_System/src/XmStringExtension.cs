@@ -123,11 +123,10 @@ namespace System
 
             for (int i = 0; i < str.Length; i++)
             {
-                // On a mismatch the counter resets to 0 without re-checking the current character
-                // against spliter[0], so overlapping prefixes such as "aab" with separator "ab"
-                // are not matched.
+                // On a mismatch the scan goes back to the character after the partial match, so
+                // overlapping prefixes such as "aab" with separator "ab" are matched.
                 if (str[i] == spliter[matchTimes]) matchTimes++;
-                else matchTimes = 0;
+                else { i -= matchTimes; matchTimes = 0; }
 
                 //匹配共同
                 if (matchTimes == spliterLength)
@@ -153,8 +152,8 @@ namespace System
                     if (options == StringSplitOptions.RemoveEmptyEntries)
                     {
                         // RemoveEmptyEntries here also drops entries that are only whitespace,
-                        // unlike string.Split.
-                        if (list.Count > 0 && list[list.Count - 1].Trim().Length < 1)
+                        // unlike string.Split; a separator at the end may have added two.
+                        while (list.Count > 0 && list[list.Count - 1].Trim().Length < 1)
                             list.RemoveAt(list.Count - 1);
                     }
 
@@ -209,9 +208,10 @@ namespace System
             {
                 // Split once so values may themselves contain the second-level separator.
                 List<string> kv = group[i].Split(spliterLevel2, StringSplitOptions.None,  true);
+                // A group without the second-level separator, such as the empty one after a
+                // trailing first-level separator, holds no pair and is skipped.
+                if (kv.Count < 2) continue;
                 string key = kv[0].Trim();
-                // A group without the second-level separator has only one item, so kv[1] throws;
-                // every group must contain it.
                 string value = kv[1];
                 // Duplicate keys keep the first value; later ones are skipped silently.
                 if (dic.ContainsKey(key)) continue;
@@ -230,9 +230,9 @@ namespace System
         /// <returns></returns>
         public static string Substring(this string str, string startStr, string endStr)
         {
-            // If startStr is absent, IndexOf returns -1 and the start becomes startStr.Length - 1,
-            // not an error.
+            // Without startStr there is nothing between the markers.
             int startIndex = str.IndexOf(startStr);
+            if (startIndex < 0) return string.Empty;
             startIndex += startStr.Length;
             // The end marker is searched only after the start marker, so text between the markers
             // is returned without either.
@@ -251,9 +251,10 @@ namespace System
         /// <returns></returns>
         public static string Substring(this string str, string startStr)
         {
-            // Returns everything after the first occurrence of startStr. Example: "key=val" with
-            // "=" gives "val".
+            // Returns everything after the first occurrence of startStr, and nothing without it.
+            // Example: "key=val" with "=" gives "val".
             int startIndex = str.IndexOf(startStr);
+            if (startIndex < 0) return string.Empty;
             startIndex += startStr.Length;
             int endIndex = str.Length - 1;
             return str.Substring(startIndex, endIndex + 1 - startIndex);
@@ -611,9 +612,8 @@ namespace System
         /// <returns></returns>
         public static bool IsUrl(this string str)
         {
-            // Not anchored, so any string containing a scheme followed by "://" matches. The class
-            // [a-zA-z] also spans the characters between 'Z' and 'a'.
-            return Regex.IsMatch(str, @"[a-zA-z]+://[^\s]*");
+            // The whole string must be a scheme followed by "://" and no whitespace.
+            return Regex.IsMatch(str, @"^[a-zA-Z]+://[^\s]*$");
         }
 
         /// <summary>
@@ -623,8 +623,8 @@ namespace System
         /// <returns></returns>
         public static bool IsEmail(this string str)
         {
-            // Not anchored: a string that only contains an address somewhere matches.
-            return Regex.IsMatch(str, @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+            // Anchored: the whole string must be the address.
+            return Regex.IsMatch(str, @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
         }
 
         /// <summary>
@@ -677,10 +677,11 @@ namespace System
                 //根据前17位和系数求出对应的18位
                 int coefficientResult = 0;
                 // Weighted sum of the first 17 digits; the loop order does not affect the sum.
-                // ToInt32 throws if one of these is not a digit, e.g. a '+' that passed the Int32
-                // checks.
+                // A character that is not a digit, e.g. a '+' or space that passed the Int32
+                // checks, makes the number invalid.
                 for (int i = 17 - 1; i >= 0; i--)
                 {
+                    if (str[i] < '0' || str[i] > '9') return false;
                     coefficientResult += coefficient[i] * str[i].ToString().ToInt32();
                 }
 
@@ -702,8 +703,8 @@ namespace System
         /// <returns></returns>
         public static bool IsFixedTelephone(this string str)
         {
-            // Not anchored: accepts any text containing "ddd-dddddddd" or "dddd-ddddddd".
-            return Regex.IsMatch(str, @"\d{3}-\d{8}|\d{4}-\d{7}");
+            // Anchored: the whole string must be "ddd-dddddddd" or "dddd-ddddddd".
+            return Regex.IsMatch(str, @"^(\d{3}-\d{8}|\d{4}-\d{7})$");
         }
 
         /// <summary>
@@ -713,9 +714,8 @@ namespace System
         /// <returns></returns>
         public static bool IsMobile(this string str)
         {
-            // Anchored to exactly 11 digits. Inside the brackets '|' is a literal character, so
-            // for example "14|" followed by eight digits also matches.
-            return Regex.IsMatch(str, @"^(13[0-9]|14[5|7]|15[0|1|2|3|5|6|7|8|9]|18[0|1|2|3|5|6|7|8|9])\d{8}$");
+            // Anchored to exactly 11 digits.
+            return Regex.IsMatch(str, @"^(13[0-9]|14[57]|15[012356789]|18[012356789])\d{8}$");
         }
 
         #endregion
@@ -969,7 +969,7 @@ namespace System
                 throw new ArgumentNullException();
             }
             //获取MD5计算方法
-            var md5 = System.Security.Cryptography.MD5.Create();
+            using var md5 = System.Security.Cryptography.MD5.Create();
             //Md5运算
             var result = md5.ComputeHash(encoding.GetBytes(str));
             //再重新格式为字符串然后连接到一起
@@ -1021,11 +1021,11 @@ namespace System
             }
 
             string unicodeString = "";
-            // Advances one UTF-16 unit at a time; for a surrogate pair the second step lands on
-            // the low surrogate and ConvertToUtf32 throws.
+            // Advances one UTF-16 unit at a time, and past the low surrogate of a surrogate pair.
             for (int i = 0; i < str.Length; i++)
             {
                 int value = char.ConvertToUtf32(str, i);
+                if (char.IsSurrogatePair(str, i)) i++;
                 // Separator precedes every value, e.g. "中" in base 10 gives "#20013".
                 unicodeString += unicodeSplitSymbol;
                 if (unicodeNumberStyle == 10)

@@ -215,7 +215,12 @@ namespace System.IO
                 }
             }
 
-            // Bytes after the last zero are dropped; for example, "ab\0cd" gives only "ab".
+            // Bytes after the last zero form the last string, so a field without a terminator is
+            // read whole; for example, "ab\0cd" gives "ab" and "cd".
+            if (beginIndex != -1 && beginIndex < bs.Length)
+            {
+                list.Add(new int[] { beginIndex, bs.Length - 1 });
+            }
             string[] strs = new string[list.Count];
             for (int i = 0; i < list.Count; i++)
             {

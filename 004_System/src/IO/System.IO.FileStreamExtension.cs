@@ -27,9 +27,11 @@ namespace System.IO
         public static T Read<T>(this FileStream fs, Func<byte[], int, T> convertToFunc, int length)
         {
             byte[] bytes = new byte[length];
-            // Ignores Read's return value, so a short read leaves zero bytes at the end of the
-            // buffer.
-            fs.Read(bytes, 0, bytes.Length);
+            // Reads until the buffer is full; the end of the file before that leaves no whole
+            // value to convert.
+            int read = 0, count;
+            while (read < length && (count = fs.Read(bytes, read, length - read)) > 0) read += count;
+            if (read < length) throw new EndOfStreamException();
             return convertToFunc(bytes, 0);
         }
 

@@ -69,15 +69,16 @@ namespace System.Net
         /// <summary>
         /// Encodes one character at a time so only the escape sequences are upper-cased, for
         /// example "%e4" becomes "%E4", while characters that pass through unchanged keep their
-        /// case. A space becomes "+".
+        /// case. A space becomes "+", and a surrogate pair is encoded as one character.
         /// </summary>
         private string UrlEncode(string str, Encoding encoding, bool upper)
         {
             StringBuilder builder = new StringBuilder();
-            foreach (char c in str)
+            for (int i = 0; i < str.Length; i++)
             {
-                string s = HttpUtility.UrlEncode(c.ToString(), encoding);
-                if (s.Length > 1)
+                string c = char.IsSurrogatePair(str, i) ? str.Substring(i++, 2) : str[i].ToString();
+                string s = HttpUtility.UrlEncode(c, encoding);
+                if (s != c)
                 {
                     if (upper)
                     {

@@ -127,9 +127,9 @@ namespace System.Xml
             StringComparison comparison = ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
             foreach (XmlNode childNode in node.ChildNodes)
             {
-                // Returns the first child via an XPath query on its name, not childNode itself, so
-                // a case-insensitive match still goes through the actual name.
-                if (childNode.Name.Equals(childNodeName, comparison)) return node.SelectSingleNode(childNode.Name);
+                // The first child whose name matches is returned as it is, so prefixed and
+                // default-namespace children are found too.
+                if (childNode.Name.Equals(childNodeName, comparison)) return childNode;
             }
             return null;
         }

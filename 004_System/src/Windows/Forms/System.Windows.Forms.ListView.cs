@@ -89,15 +89,15 @@ namespace System.Windows.Forms
                 largeItem = item1;
             }
             int smallIndex = smallItem.Index;
+            int largeIndex = largeItem.Index;
 
             largeItem.Remove();
             smallItem.Remove();
 
-            // Inserting at the same index twice places smallItem first and largeItem right after
-            // it. The two swap places only when they are adjacent; for items further apart, the
-            // later one is moved to just after the earlier one.
+            // Each item goes to the other's index: the earlier one first, so the later index is
+            // counted with the items between them back in place.
             lv.Items.Insert(smallIndex, largeItem);
-            lv.Items.Insert(smallIndex, smallItem);
+            lv.Items.Insert(largeIndex, smallItem);
         }
 
         public static ListViewItem GetItemAt(this ListView lv, Point location)

@@ -124,15 +124,12 @@ namespace System.Xml
         /// <returns>指定的XML节点</returns>
         public static XmlNode FindChildNode(this XmlNode node, string childNodeName, bool ignoreCase)
         {
-            // With ignoreCase the loop finds the name in any case, but the node returned is then
-            // looked up by its real name.
             StringComparison sc = ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
             foreach (XmlNode childNode in node.ChildNodes)
             {
-                // SelectSingleNode is given the matched child's own name as an XPath, so with
-                // several children of that name the first one is returned, not necessarily the one
-                // compared here.
-                if (childNode.Name.Equals(childNodeName, sc)) return node.SelectSingleNode(childNode.Name);
+                // The first child whose name matches is returned as it is, so prefixed and
+                // default-namespace children are found too.
+                if (childNode.Name.Equals(childNodeName, sc)) return childNode;
             }
             return null;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace System.Security.Cryptography.X509Certificates
 {
@@ -50,8 +51,8 @@ namespace System.Security.Cryptography.X509Certificates
         private static Dictionary<string, string> GetCertParas(string str)
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            // Splits on every comma, so a quoted value that contains a comma is broken apart.
-            string[] group = str.Split(new char[] { ',' });
+            // Splits on the commas outside quotes, so a quoted value keeps its commas.
+            string[] group = Regex.Split(str, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
             for (int i = 0; i < group.Length; i++)
             {
                 string item = group[i].Trim();
@@ -59,7 +60,6 @@ namespace System.Security.Cryptography.X509Certificates
                 // point.
                 string[] kv = item.Split(new char[] { '=' });
                 string key = kv[0];
-                // A part without '=' makes kv shorter than two and throws here.
                 string value = kv[1];
                 // Repeated keys keep the first value.
                 if (dic.ContainsKey(key)) continue;
