@@ -132,7 +132,10 @@ namespace VALVITIX.Tests
             Assert.True(Fixed(t, "1.0", "Less", "1.0.1"));
             Assert.True(Fixed(t, "1.0", "LessOrEquals", "1"));
             Assert.True(Fixed(t, "1.0", "NotEquals", "1.1"));
-            Assert.Throws<InvalidCastException>(() => Fixed(t, " ", "Equals", "1.0"));
+            // A missing or blank version matches nothing but NotEquals.
+            Assert.False(Fixed(t, " ", "Equals", "1.0"));
+            Assert.False(Fixed(t, null, "LessOrEquals", "1.0"));
+            Assert.True(Fixed(t, null, "NotEquals", "1.0"));
         }
 
         [Fact]
@@ -154,6 +157,7 @@ namespace VALVITIX.Tests
             var t = new BooleanType();
             Assert.True(Fixed(t, "True", "Equals", "true"));
             Assert.True(Fixed(t, true, "NotEquals", "false"));
+            Assert.True(Fixed(t, null, "Equals", "false"));
             Assert.Throws<Exception>(() => Fixed(t, true, "Greater", "false"));
         }
 
@@ -197,6 +201,35 @@ namespace VALVITIX.Tests
             Assert.False(Group(ConditionMatchMode.Any, throws, no).IsMatch());
             Assert.Throws<Exception>(() => Group(null, yes).IsMatch());
         }
+
+        [Fact]
+        public void MissingKeysAndFilesAreNotMatchedInsteadOfThrowing()
+        {
+            ICondition Registry(string path, string op) => new ByRegistryCondition
+            {
+                Path = path, Name = "V", ValueType = new VersionType(), OperationOption = OperationOption.Fixed,
+                Operation = new[] { AbstractEnumType.Parse<OperationType>(op) }, Value = new object[] { "1.0" }
+            };
+            var missingKey = @"HKEY_CURRENT_USER\Software\VALVITIXTest" + Guid.NewGuid().ToString("N");
+            Assert.True(Registry(missingKey, "NotExists").IsMatch());
+            Assert.False(Registry(missingKey, "Exists").IsMatch());
+
+            ICondition FileVersion(string path) => new ByFileCondition
+            {
+                Path = path, ValueType = new VersionType(), OperationOption = OperationOption.Fixed,
+                Operation = new[] { OperationType.FileVersionGreaterOrEquals }, Value = new object[] { "1.0" }
+            };
+            var text = Path.GetTempFileName(); // no version resource
+            try
+            {
+                Assert.False(FileVersion(text + ".none").IsMatch());
+                Assert.False(FileVersion(text).IsMatch());
+            }
+            finally
+            {
+                System.IO.File.Delete(text);
+            }
+        }
     }
 
     public class EnvAssistStartupTests
@@ -239,6 +272,14 @@ namespace VALVITIX.Tests
             Assert.Same(RoleType.Agency, arg.Role);
             Assert.Same(RegionType.ShanXiVersion, arg.Region);
             Assert.Null(WebArgs("web", "-v=region=beijing").Role);
+        }
+
+        [Fact]
+        public void UpdateAddressKeepsTheEqualsSignsOfItsQuery()
+        {
+            var selectUrl = typeof(UpgradHelper).GetMethod("SelectUrl", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal("http://h/a.xml?x=1", selectUrl.Invoke(null, new object[] { "web -v=r=bidder&url=http://h/a.xml?x=1" }));
+            Assert.Equal("http://h/b", selectUrl.Invoke(null, new object[] { "web -v=url=http://h/b&r=bidder" }));
         }
 
         [Fact]

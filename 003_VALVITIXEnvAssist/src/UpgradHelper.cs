@@ -42,7 +42,7 @@ namespace VALVITIX.EnvAssist
 				{
 					if (s[j].ToUpper().Equals("URL"))
 					{
-						return s[s.Length - 1];
+						return string.Join("=", s, j + 1, s.Length - j - 1);
 					}
 				}
 			}

@@ -146,6 +146,8 @@ using VALVITIX.EnvAssist.Definitions.Solutions;
                 percent = 0f;
             if (type == PackageFixState.Download)
             {
+                // A new download starts the drawn progress from zero again.
+                this.lastProgressValue = 0f;
                 this.customProgressBarState.Percent = percent;
                 this.customProgressBarState.ProgressText = "下载";
                 this.toolTip1.SetToolTip(this.customProgressBarState, "点击下载");
@@ -236,7 +238,7 @@ using VALVITIX.EnvAssist.Definitions.Solutions;
         {
             // The size text is updated on every call, even when the bar is not redrawn.
             this.labelSize.Text = string.Format("{0}/{1}", this.SizeToDescription(curBytes), this.SizeToDescription(totalBytes));
-            if (totalBytes < 0)
+            if (totalBytes <= 0)
                 return;
             float nowProgress = (float)((double)curBytes / totalBytes);
             // Progress is a 0–1 fraction that is redrawn only after it rises by at least 0.01 over

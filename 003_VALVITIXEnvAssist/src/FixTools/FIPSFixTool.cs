@@ -33,7 +33,15 @@ namespace VALVITIX.EnvAssist.FixTools
             String tmp = PathUtil.GetTempRandomFile(".reg");
             File.WriteAllText(tmp, content, encoding);
 
-            RunRegFile(tmp);
+            try
+            {
+                RunRegFile(tmp);
+            }
+            finally
+            {
+                // The temporary .reg file is not needed once regedit has run.
+                File.Delete(tmp);
+            }
         }
     }
 }

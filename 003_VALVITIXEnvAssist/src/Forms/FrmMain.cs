@@ -263,20 +263,14 @@ namespace VALVITIX.EnvAssist.Forms
         /// <param name="roleType"></param>
         void DoSwitch(RoleType roleType)
         {
-            // The target tab and click handler are recorded before any early return. A later
-            // "recheck" therefore re-runs the last clicked role even if that switch was declined
-            // or skipped.
-            currentTabButton = roleButtonMappings[roleType];
-
-            currentClickEvent = roleButtonClickMappings[roleType];
-
             // Clicking the role that is already checking or installing is ignored.
             if (currentRole != null && currentRole.Type == roleType && (currentRole.IsChecking || currentRole.IsInstalling)) return;
 
             if (currentRole != null)
             {
                 // IsChecking is raised before the prompt, so closing the window is refused while
-                // the question is open. It is lowered again if the user answers No.
+                // the question is open. It goes back to its old value if the user answers No.
+                bool wasChecking = currentRole.IsChecking;
                 currentRole.IsChecking = true;
                 if (currentRole.Type != roleType)
                 {
@@ -284,7 +278,7 @@ namespace VALVITIX.EnvAssist.Forms
                     // starts without asking.
                     if (MsgBoxEx.Question("是否开始检测{0}环境?".FormatWith(roleType.Name), MessageBoxDefaultButton.Button2) == DialogResult.No)
                     {
-                        currentRole.IsChecking = false;
+                        currentRole.IsChecking = wasChecking;
                         return;
                     }
                 }
@@ -313,6 +307,12 @@ namespace VALVITIX.EnvAssist.Forms
                 }
                 currentRole.IsInstalling = false;
             }
+
+            // The target tab and click handler are recorded once the switch goes ahead, so a later
+            // "recheck" re-runs the role that is shown.
+            currentTabButton = roleButtonMappings[roleType];
+
+            currentClickEvent = roleButtonClickMappings[roleType];
 
             SwitchTabButton(currentTabButton);
             // The role must exist in the roles of the loaded region. Otherwise currentRole is null
@@ -509,7 +509,8 @@ namespace VALVITIX.EnvAssist.Forms
             // matches. Other states only install unmatched packages.
             if (packetItemControl.CurButtonState == EnvAssist.Controls.PackageFixState.ReInstall || packetItemControl.CurButtonState == EnvAssist.Controls.PackageFixState.Error)
             {
-                if (MsgBoxEx.Confirm("确定要重新安装[" + packageInfo.Name + "]?", this, MessageBoxDefaultButton.Button2) != DialogResult.OK)
+                // One-key install calls this from a worker thread, so the question is asked on the UI thread.
+                if ((DialogResult)Invoke(new Func<DialogResult>(() => MsgBoxEx.Confirm("确定要重新安装[" + packageInfo.Name + "]?", this, MessageBoxDefaultButton.Button2))) != DialogResult.OK)
                     return;
             }
             else if (packageInfo.IsMatched()) return;

@@ -247,7 +247,7 @@ namespace VALVITIX.EnvAssist.Forms
                                     else if (!string.IsNullOrWhiteSpace(app.UninstallString))
                                     {
                                         cmd = app.UninstallString;
-                                        pathAndarg = new List<string> { cmd, string.Empty };
+                                        pathAndarg = CommandLineParser.ParsePathAndArgument(cmd);
                                     }
                                     else
                                     {
@@ -255,10 +255,10 @@ namespace VALVITIX.EnvAssist.Forms
                                     }
                                     if (pathAndarg[0].Contains("msiexec", StringComparison.InvariantCultureIgnoreCase))
                                     {
-                                        pathAndarg[0] = pathAndarg[0].ReplaceIgnoreCase("/i", "");
-                                        pathAndarg[0] = pathAndarg[0].ReplaceIgnoreCase("/x", "");
-                                        pathAndarg[0] = pathAndarg[0].ReplaceIgnoreCase("MsiExec.exe", "");
-                                        pathAndarg[1] = "/qb /uninstall " + pathAndarg[0];
+                                        // The product code is what is left of the arguments.
+                                        pathAndarg[1] = pathAndarg[1].ReplaceIgnoreCase("/i", "");
+                                        pathAndarg[1] = pathAndarg[1].ReplaceIgnoreCase("/x", "");
+                                        pathAndarg[1] = "/qb /uninstall " + pathAndarg[1].Trim();
                                         pathAndarg[0] = "msiexec.exe";
                                     }
                                     if (GlobalContexts.IsRunInAdmin)
@@ -282,11 +282,13 @@ namespace VALVITIX.EnvAssist.Forms
                         PostFixStateChanged(new FixStateChangedEventArgs(PackageFixState.Installing, packageControl, packageInfo, 1));
 
                         
-                        Process p = new Process();
-                        p.StartInfo.FileName = fileName;
-                        p.StartInfo.Arguments = solution.Arguments;
-                        p.Start();
-                        p.WaitForExit();
+                        using (Process p = new Process())
+                        {
+                            p.StartInfo.FileName = fileName;
+                            p.StartInfo.Arguments = solution.Arguments;
+                            p.Start();
+                            p.WaitForExit();
+                        }
 
                         // 更新包状态
                         packageInfo.IsInstalled = packageInfo.InstallConditions.IsMatch();
@@ -475,6 +477,8 @@ namespace VALVITIX.EnvAssist.Forms
                     });
                 }
 
+                // The menu is released once it has closed and its click has run.
+                cms.Closed += (o, args) => owner.BeginInvoke(new Action(cms.Dispose));
                 cms.Visible = true;
                 Point p = new Point(0, owner.Height);
                 cms.Show(owner, p);

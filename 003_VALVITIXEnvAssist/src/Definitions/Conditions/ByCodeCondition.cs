@@ -289,15 +289,15 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
             // Checks the 32-bit view first, then the 64-bit one; the first install found wins.
             foreach (var item in RegSource)
             {
-                var regBase = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, item);
-                var regKey = regBase.OpenSubKey(@"SOFTWARE\Adobe\Acrobat Reader", false);
+                using var regBase = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, item);
+                using var regKey = regBase.OpenSubKey(@"SOFTWARE\Adobe\Acrobat Reader", false);
 
                 if (regKey != null)
                 {
                     var versionKeys = regKey.GetSubKeyNames();
                     foreach (string versionKeyName in versionKeys)
                     {
-                        var regSubKey = regKey.OpenSubKey(versionKeyName + "\\" + "Installer");
+                        using var regSubKey = regKey.OpenSubKey(versionKeyName + "\\" + "Installer");
                         if (regSubKey != null)
                         {
                             var presentInstallDir = regSubKey.GetValue("Path");
@@ -331,7 +331,7 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
             // Both registry views are searched, so 32-bit and 64-bit installs are both found.
             foreach (var item in RegSource)
             {
-                var regBase = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, item);
+                using var regBase = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, item);
                 Microsoft.Win32.RegistryKey regKey = null;
                 string[] keys;
 
@@ -349,6 +349,7 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 
                 //save the found key names to loop for another reg.subkey
                 keys = regKey.GetSubKeyNames();
+                using (regKey)
                 foreach (string keyName in keys)
                 {
                     #region regSubKey
@@ -392,12 +393,11 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
                                         return VALVITIX.EnvAssist.Definitions.Conditions.ByFileCondition.GetFileVersion(RealName);
                                     }
                                 }
-                                // is_not_check_again is always false here, so the first matching
-                                // entry without a usable version stops this view's search, and the
-                                // next view is tried.
+                                // is_not_check_again is always false here, so a matching entry
+                                // without a usable version is passed over and the search goes on.
                                 if (!is_not_check_again)//可以获取到软件的version以及installLocate那么将不会
                                 {
-                                    break;
+                                    continue;
                                 }
                             }
                         }
@@ -426,7 +426,7 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 
             // Started as a separate process so that registration is checked outside this process's
             // elevated context.
-            Process pcc = Process.Start(strInfo);
+            using Process pcc = Process.Start(strInfo);
             pcc.WaitForExit();//等待第二个进程中验证结束返回代码
 
             // Only exit code 0 counts as registered.

@@ -48,8 +48,10 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 
         public static String GetFileVersion(String path)
         {
+            // A missing file or one without a version resource has no version.
+            if (!File.Exists(path)) return null;
             FileVersionInfo info = FileVersionInfo.GetVersionInfo(path);
-            String version = info.ProductVersion.Replace(",", ".").Replace(" ", "");
+            String version = info.ProductVersion?.Replace(",", ".").Replace(" ", "");
 
             return version;
         }

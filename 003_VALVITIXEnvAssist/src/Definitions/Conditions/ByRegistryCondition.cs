@@ -54,17 +54,17 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 				throw new Exception("未知注册表项：" + this.Path);
 			}
 			// Everything after the first backslash is the subkey path; a bare hive name with no
-			// backslash yields the whole string as the subkey path.
+			// backslash opens the hive itself.
 			int firstPos = this.Path.IndexOf("\\");
-			string subPath = this.Path.Substring(firstPos + 1);
-			// OpenSubKey opens read-only and returns null when the key is missing, so the next
-			// line throws for an absent key.
+			string subPath = firstPos < 0 ? string.Empty : this.Path.Substring(firstPos + 1);
+			// OpenSubKey opens read-only and returns null when the key is missing; an absent key
+			// then has no subkeys and no value.
 			using (RegistryKey subReg = reg.OpenSubKey(subPath))
 			{
 				// Cached here so IsMatch can test for a subkey named Name; GetSysValue must run first
 				// or the list stays empty.
-				subNames = subReg.GetSubKeyNames().ToList();
-				return subReg.GetValue(this.Name);
+				subNames = subReg == null ? new List<string>() : subReg.GetSubKeyNames().ToList();
+				return subReg?.GetValue(this.Name);
 			}
 		}
 

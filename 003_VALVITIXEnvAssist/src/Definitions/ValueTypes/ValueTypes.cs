@@ -32,10 +32,9 @@ namespace VALVITIX.EnvAssist.Definitions.ValueTypes
 
         public override object Convert(object value)
         {
-            // A null converts to an empty string, not a bool, so CompareByFixed's cast to bool
-            // throws for null input.
+            // A missing value counts as false.
             if (value == null)
-                return string.Empty;
+                return false;
             return System.Convert.ToBoolean(value);
         }
 
@@ -171,11 +170,10 @@ namespace VALVITIX.EnvAssist.Definitions.ValueTypes
 
         public override object Convert(object value)
         {
-            // Throws on null input. An empty or whitespace-only value stays a string, so the cast
-            // to Version in CompareByFixed fails for it.
-            string strVersion = value.ToString().Trim();
+            // A missing, empty or whitespace-only value has no version.
+            string strVersion = System.Convert.ToString(value).Trim();
             if (strVersion.Length == 0)
-                return strVersion;
+                return null;
             strVersion = this.FixVersionText(strVersion);
             return System.Version.Parse(strVersion);
         }
@@ -184,6 +182,10 @@ namespace VALVITIX.EnvAssist.Definitions.ValueTypes
         {
             System.Version sys_value = (System.Version)Convert(sysValue);
             System.Version expect_value = (System.Version)Convert(expectValue);
+
+            // A missing version matches no comparison but NotEquals.
+            if (sys_value == null || expect_value == null)
+                return expectOperation == OperationType.NotEquals;
 
             // The FileVersion operations compare exactly like their plain counterparts.
             if (expectOperation == OperationType.Equals || expectOperation == OperationType.FileVersionEquals)
