@@ -40,6 +40,32 @@ namespace VALVITIX.Tests
             var missing = Assert.Throws<ProtocolException>(() => ValvitixProtocolParser.ExecuteProtocol("VALVITIX://TBGJ&&&x"));
             Assert.StartsWith("请通过环境检测工具安装：", missing.Message);
         }
+
+        [Fact]
+        public void FindsAnAppInTheInstallLocationOfItsUninstallEntry()
+        {
+            var id = "VALVITIXTest" + Guid.NewGuid().ToString("N");
+            var dir = Path.Combine(Path.GetTempPath(), id); // no trailing separator
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ProtocolParserTests).Assembly.Location), "VALVITIX.CADriver.Check.exe"), Path.Combine(dir, "app.exe"));
+            var mappings = Path.Combine(dir, "appMappings.json");
+            File.WriteAllText(mappings, "{\"apps\":[{\"code\":\"TST\",\"name\":\"T\",\"regName\":\"" + id + "\",\"fileName\":\"app.exe\"}]}");
+            var path = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + id;
+            using (var key = Registry.CurrentUser.CreateSubKey(path))
+            {
+                key.SetValue("DisplayName", id);
+                key.SetValue("InstallLocation", dir);
+            }
+            try
+            {
+                ValvitixProtocolParser.Initialize(new Uri(mappings), false);
+                Assert.Equal("TST", ValvitixProtocolParser.ExecuteProtocol("VALVITIX://TST&&&x"));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(path);
+            }
+        }
     }
 
     public class LibraryTests
@@ -74,6 +100,45 @@ namespace VALVITIX.Tests
         }
 
         [Fact]
+        public void LoggerKeepsWritingWhenTheDailyBackupFails()
+        {
+            var name = "Log\\test" + Guid.NewGuid().ToString("N");
+            var log = LoggerManager.GetCustomLogger<LibraryTests>(name + ".txt");
+            var path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), name.Replace('\\', Path.DirectorySeparatorChar));
+            // The log was started yesterday, and yesterday's backup is already there.
+            var yesterday = DateTime.Today.AddDays(-1);
+            log.Logger.GetType().GetField("_logDateBeforeBackup", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(log.Logger, yesterday);
+            var backup = path + yesterday.ToString("yyyy.MM.dd") + ".txt";
+            File.WriteAllText(backup, "");
+            log.Info("first");
+            log.Info("second");
+            log.Logger.Dispose();
+            var text = File.ReadAllText(path + ".txt");
+            File.Delete(path + ".txt");
+            File.Delete(backup);
+            Assert.Contains("first", text);
+            Assert.Contains("second", text);
+        }
+
+        class ListLogger : ILogger
+        {
+            public List<string> Messages = new List<string>();
+            public void Write(LogType logType, string sourceClassName, object message, Exception exception) => Messages.Add((string)message);
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void ReplacingTheDefaultLoggerRedirectsLogsHandedOutBefore()
+        {
+            LoggerManager.ReplaceLogger(new ListLogger());
+            var log = LoggerManager.GetLogger<LibraryTests>();
+            var replacement = new ListLogger();
+            LoggerManager.ReplaceLogger(replacement);
+            log.Info("after");
+            Assert.Equal(new[] { "after" }, replacement.Messages);
+        }
+
+        [Fact]
         public void DownloaderFetchesFileAndReportsProgress()
         {
             var content = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
@@ -102,7 +167,18 @@ namespace VALVITIX.Tests
                 Assert.False(File.Exists(target + ".tmp"));
                 Assert.Equal(new long[] { content.Length, content.Length }, progress.Last());
                 Assert.True(progress.Count > 1);
+                // A failed download leaves the file that was there.
+                Assert.ThrowsAny<WebException>(() => new SimpleFileDownloader().DownloadFile("http://127.0.0.1:" + FreePort() + "/f.bin", target, null));
+                Assert.Equal(content, File.ReadAllBytes(target));
             }
+        }
+
+        [Fact]
+        public void CompressedStreamDecompressesToItsInput()
+        {
+            var data = Encoding.UTF8.GetBytes("示例示例示例示例");
+            var helper = new VALVITIX.Utils.Compression.DeflateHelper();
+            Assert.Equal(data, helper.Decompress(helper.Compress(new MemoryStream(data))).ToArray());
         }
 
         [Fact]

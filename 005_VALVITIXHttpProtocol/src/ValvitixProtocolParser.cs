@@ -156,7 +156,8 @@ namespace VALVITIX.HttpProtocol
                     var folder = res[0].InstallLocation;
                     if (folder != null)
                     {
-                        var appPath = Path.GetDirectoryName(folder) + @"\" + info.FileName;
+                        // InstallLocation is the folder itself, with or without a trailing backslash.
+                        var appPath = folder.TrimEnd('\\') + @"\" + info.FileName;
                         if (File.Exists(appPath))
                             return appPath;
                     }

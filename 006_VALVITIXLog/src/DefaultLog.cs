@@ -20,7 +20,7 @@ namespace VALVITIX.Log
         /// <summary>
         /// 获取记录日志的ILogger
         /// </summary>
-        public ILogger Logger { get { return _logger; } }
+        public ILogger Logger { get { return _logger ?? LoggerManager.DefaultLogger; } }
 
         /// <summary>
         /// 构造函数
@@ -29,7 +29,7 @@ namespace VALVITIX.Log
         public DefaultLog(ILogger logger, string name)
         {
             // The logger is shared by every DefaultLog handed out for the same target, so this
-            // class never disposes it.
+            // class never disposes it. Null means the current default logger of LoggerManager.
             _logger = logger;
             _name = name;
 
@@ -73,7 +73,7 @@ namespace VALVITIX.Log
 
             // The null-message check happens in the logger, not here, so a null message still
             // reaches Write and is then dropped there.
-            _logger.Write(logType, _name, message, exception);
+            this.Logger.Write(logType, _name, message, exception);
         }
 
 

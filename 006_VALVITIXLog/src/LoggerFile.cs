@@ -182,13 +182,18 @@ namespace VALVITIX.Log
             }
 
             string fileBackupNewPath = _logDir + "\\" + fileBackupName;
-            // File.Copy without overwrite throws if a backup with that name already exists; the
-            // old stream is closed by then, so later writes fail as well.
-            File.Copy(_logFileBeforeBackup, fileBackupNewPath);
-            File.Delete(_logFileBeforeBackup);
+            // File.Copy without overwrite throws if a backup with that name already exists. A
+            // failed copy or delete leaves the entries in the current file, which is opened again
+            // below, so logging goes on.
+            try
+            {
+                File.Copy(_logFileBeforeBackup, fileBackupNewPath);
+                File.Delete(_logFileBeforeBackup);
+            }
+            catch (Exception)
+            {
+            }
 
-            // The date is moved forward only after copy and delete succeed, so a failed rollover
-            // is retried on the next write.
             _logDateBeforeBackup = dt;
             _stream = new FileStream(_logFileBeforeBackup, FileMode.Append, FileAccess.Write);
         }

@@ -42,9 +42,17 @@ namespace VALVITIX.Log
                 }
             }
 
-            // Reading _logger after the lock is released means a ReplaceLogger on another thread
-            // may hand this call the new logger or the just-disposed old one.
-            return new DefaultLog(_logger, type.FullName);
+            // The log writes through the current default logger, so a later ReplaceLogger
+            // redirects it too.
+            return new DefaultLog(null, type.FullName);
+        }
+
+        /// <summary>
+        /// 当前默认的日志器
+        /// </summary>
+        internal static ILogger DefaultLogger
+        {
+            get { lock (_loggerLockObj) return _logger; }
         }
 
         /// <summary>
@@ -57,8 +65,7 @@ namespace VALVITIX.Log
             {
                 if (_logger != null)
                 {
-                    // The old logger is disposed even though ILog instances handed out earlier
-                    // still point at it; their writes then go to a disposed logger.
+                    // ILog instances handed out earlier write through the new logger from now on.
                     _logger.Dispose();
                 }
                 _logger = logger;

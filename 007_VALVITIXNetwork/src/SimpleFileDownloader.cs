@@ -25,12 +25,8 @@ namespace VALVITIX.Network
 
             long tmpLength = 0L;             //已经下载文件的大小。
             long totalLength = -1L;      //文件总大小。
-            // The target file is deleted before anything is fetched. If the download then throws,
-            // no copy of the file remains.
-            if (File.Exists(localFilePath))  //如果原始的文件已经存在，直接删除掉。
-            {
-                File.Delete(localFilePath);
-            }
+            // An existing target file stays until the download is complete and replaces it below,
+            // so a failed download leaves it as it was.
             if (File.Exists(tmpFilePath))    //临时文件如果已经存在，直接删除掉。
             {
                 File.Delete(tmpFilePath);

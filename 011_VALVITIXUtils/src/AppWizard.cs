@@ -88,12 +88,13 @@ namespace VALVITIX.Utils
                         }
                         if (clsidRoot == null) continue;
                         var nameObj = clsidRoot.GetValue("DisplayName");
-                        if (nameObj == null) continue;
+                        if (nameObj == null) { clsidRoot.Close(); continue; }
 
                         // Duplicates are detected by subkey name only. The first match wins, so
                         // the order of regKeys decides which key and values are kept.
                         if (identifiedClsids.Contains(clsid))
                         {
+                            clsidRoot.Close();
                             continue;
                         }
 
@@ -144,7 +145,10 @@ namespace VALVITIX.Utils
 
                             infos.Add(info);
                         }
+                        // Only a matched entry keeps its key open, for ChangeAppDisplayVersion.
+                        else clsidRoot.Close();
                     }
+                    root32.Close();
                 }
             }
             return infos;

@@ -15,7 +15,7 @@ namespace VALVITIX.Utils
         {
             using (var stream = File.OpenRead(filePath))
             {
-                MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
+                using MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
                 byte[] temp = provider.ComputeHash(stream);
                 string hash = BitConverter.ToString(temp).Replace("-", "");
                 if (isLower)
@@ -36,7 +36,7 @@ namespace VALVITIX.Utils
 
         public static string Calc(byte[] bytes, bool isLower)
         {
-            MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
+            using MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
             byte[] temp = provider.ComputeHash(bytes);
             string hash = BitConverter.ToString(temp).Replace("-", "");
             if (isLower)

@@ -49,7 +49,9 @@ namespace VALVITIX.Utils
 
         public static System.Drawing.Icon GetResAsIcon(string resName)
         {
-            return new Icon(GetResAsStream(resName));
+            // The icon copies the data, so the stream is closed at once.
+            using (Stream stream = GetResAsStream(resName))
+                return new Icon(stream);
         }
 
         public static System.Drawing.Image GetResAsImage(string resName)

@@ -20,13 +20,13 @@ namespace VALVITIX.Utils.Compression
         public MemoryStream Compress(Stream input)
         {
             MemoryStream ms = new MemoryStream();
-            // Disposing flushes the final compressed block into ms but also closes ms. Read the
-            // result with ToArray, since Position and Read throw afterwards.
+            // Disposing flushes the final compressed block into ms but also closes ms, so the
+            // result is returned in a new stream, positioned at its start.
             using (T stream = this.CreateCompressStream(ms, CompressionMode.Compress))
             {
                 input.CopyTo(stream);
             }
-            return ms;
+            return new MemoryStream(ms.ToArray());
         }
 
         /// <summary>
