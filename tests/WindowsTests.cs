@@ -100,5 +100,30 @@ namespace VALVITIX.Tests
             SplashFormHelper.ShowSplash<TestSplash>();
             SplashFormHelper.CloseSplash();
         }
+
+        [Fact]
+        public void SplashClosedByTheUserCanBeShownAgain()
+        {
+            bool? byCloseSplash = null;
+            SplashFormHelper.ShowSplash<TestSplash>(b => byCloseSplash = b);
+            var splash = (Form)typeof(SplashFormHelper).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            splash.Invoke(new Action(splash.Close));
+            for (int i = 0; i < 100 && byCloseSplash == null; i++)
+                System.Threading.Thread.Sleep(50);
+            Assert.False(byCloseSplash);
+            SplashFormHelper.ShowSplash<TestSplash>();
+            SplashFormHelper.CloseSplash();
+        }
+
+        [Fact]
+        public void AntiTwinklePanelFillsItsBackColor()
+        {
+            using (var panel = new PanelEnhanced { AntiTwinkle = true, BackColor = Color.Red, Size = new Size(20, 20) })
+            using (var bitmap = new Bitmap(20, 20))
+            {
+                panel.DrawToBitmap(bitmap, new Rectangle(0, 0, 20, 20));
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(10, 10).ToArgb());
+            }
+        }
     }
 }

@@ -46,6 +46,13 @@ namespace VALVITIX.Windows.Controls
                 // set, so the first frame is drawn without it.
                 this.DoubleBuffered = true;
 
+                // The background colour is filled first, as the skipped background painting would,
+                // so no image or a transparent one shows BackColor.
+                using (SolidBrush brush = new SolidBrush(this.BackColor))
+                {
+                    e.Graphics.FillRectangle(brush, this.ClientRectangle);
+                }
+
                 if (this.BackgroundImage != null)
                 {
                     //背景是由PNG图像制作，这里进行手动绘制

@@ -42,11 +42,11 @@ namespace VALVITIX.Windows.Controls
             {
                 // A child wider than its parent gets a negative left, so it overhangs both sides
                 // equally.
-                childLeft = (parent.Width - child.Width) / 2;
+                childLeft = ((child is Form ? parent.Width : parent.ClientSize.Width) - child.Width) / 2;
             }
             if (isVerticalCenter)
             {
-                childTop = (parent.Height - child.Height) / 2;
+                childTop = ((child is Form ? parent.Height : parent.ClientSize.Height) - child.Height) / 2;
             }
 
             //如果是窗体则修正窗体位置

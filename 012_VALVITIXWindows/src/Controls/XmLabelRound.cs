@@ -51,7 +51,7 @@ namespace VALVITIX.Windows.Controls
         /// <summary>
         /// 控件边框颜色
         /// </summary>
-        [Category("XmBase"), Description("控件边框颜色"), DefaultValue(typeof(Color), "23, 169, 254")]
+        [Category("XmBase"), Description("控件边框颜色"), DefaultValue(typeof(Color), "Green")]
         public Color BorderColor
         {
             get { return _borderColor; }
@@ -67,7 +67,7 @@ namespace VALVITIX.Windows.Controls
         /// <summary>
         /// 圆角弧度大小
         /// </summary>
-        [Category("XmBase"), Description("圆角弧度大小"), DefaultValue(typeof(int), "10")]
+        [Category("XmBase"), Description("圆角弧度大小"), DefaultValue(typeof(int), "3")]
         public int Radius
         {
             get { return _radius; }
@@ -95,10 +95,6 @@ namespace VALVITIX.Windows.Controls
 
         #region 私有成员
         private Color _borderColor = Color.Green;
-        /// <summary>
-        /// The field starts at 3 and the colour at Green, which differ from the DefaultValue
-        /// attributes, so the designer writes these properties out.
-        /// </summary>
         private int _radius = 3;
         private XmLabelRoundStyle _roundStyle = XmLabelRoundStyle.All;
         private bool _autoSize = false;

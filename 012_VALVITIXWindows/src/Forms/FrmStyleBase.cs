@@ -784,16 +784,16 @@ namespace VALVITIX.Windows.Forms
             // docked controls off those last rows.
             borderRec.Width--;
             borderRec.Height-=2;
-            GraphicsPath border = CreatePath(borderRec, 1, RoundStyle.All);
+            using GraphicsPath border = CreatePath(borderRec, 1, RoundStyle.All);
 
             if (this._isFormActivated)
             {
                 // A 0.5 pen under antialiasing gives a thin, softened line.
-                gs.DrawPath(new Pen(this._formActivatedBorderColor, 0.5f), border);
+                using (Pen pen = new Pen(this._formActivatedBorderColor, 0.5f)) gs.DrawPath(pen, border);
             }
             else
             {
-                gs.DrawPath(new Pen(this._formDeactivatedBorderColor, 0.5f), border);
+                using (Pen pen = new Pen(this._formDeactivatedBorderColor, 0.5f)) gs.DrawPath(pen, border);
             }
             gs.SmoothingMode = gsSmoothingMode;
         }

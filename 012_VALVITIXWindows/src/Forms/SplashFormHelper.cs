@@ -44,6 +44,12 @@ namespace VALVITIX.Windows.Forms
                 };
                 _instance.Closed += delegate(object o, EventArgs args)
                 {
+                    // A splash closed by the user is forgotten here, so a new one can be shown;
+                    // CloseSplash clears its own after the thread ends.
+                    if (!_isCloseByCloseSplashFunction)
+                    {
+                        _instance = null;
+                    }
                     if (closeAction != null)
                     {
                         closeAction(_isCloseByCloseSplashFunction);
@@ -75,9 +81,9 @@ namespace VALVITIX.Windows.Forms
 
         public static void SetOwner(Form ownerForm)
         {
-            // The assignment runs on the owner's UI thread rather than the splash thread.
+            // The assignment runs on the splash thread, which owns the splash form.
             // _instance is not checked for null here.
-            ownerForm.Invoke(new Action(() =>
+            _instance.Invoke(new Action(() =>
                 {
                     _instance.Owner = ownerForm;
                 }));
