@@ -148,8 +148,10 @@ namespace VALVITIX.AppSettings
             if (useDefaultWhenEmpty && string.IsNullOrEmpty(result))
                 return defaultValue;
 
-            // Conversion uses Convert.ChangeType, so enum types are not handled here and an
-            // unparsable value throws.
+            // Enums are parsed from their text; other types use Convert.ChangeType. An unparsable
+            // value throws.
+            if (typeof(T).IsEnum)
+                return (T)Enum.Parse(typeof(T), result);
             return (T)Convert.ChangeType(result, typeof(T));
         }
 

@@ -26,7 +26,8 @@ namespace TDLib.SimpleUpdate
         public static void RunFromArgs(string[] args)
         {
             string debug = GetParaValue(args, "/debug");
-            // The /debug value is read but unused here; IsDebug is whatever Context already holds.
+            // "/debug" alone or with any value but "false" turns debug mode on.
+            if (debug != null) Updater.Instance.Context.IsDebug = !debug.Equals("false", StringComparison.InvariantCultureIgnoreCase);
             if (Updater.Instance.Context.IsDebug)
             {
                 Updater.Instance.Context.DoOutput("调试模式已开启！");

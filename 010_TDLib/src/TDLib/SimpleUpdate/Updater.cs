@@ -85,7 +85,7 @@ namespace TDLib.SimpleUpdate
             string packageBaseUrl = root.GetChildNodeValue("packageBaseUrl", "", true);
             if (string.IsNullOrWhiteSpace(packageBaseUrl)) {
                 string url = Instance.Context.UpdateDownloadUrl;
-                int pos = url.LastIndexOf("/");
+                int pos = url.LastIndexOfAny(new[] { '/', '\\' });
                 packageBaseUrl = url.Substring(0, pos);
                 root.GetOrAddChildNode("PackageBaseUrl", true).InnerText = packageBaseUrl;
             }
@@ -339,7 +339,7 @@ namespace TDLib.SimpleUpdate
             }
 
             if (!string.IsNullOrWhiteSpace(Instance.Context.UpdateInfo.AppName)) {
-                sb.AppendFormat("/appName {0}", Instance.Context.UpdateInfo.AppName);
+                sb.AppendFormat("/appName \"{0}\"", Instance.Context.UpdateInfo.AppName);
             }
 
             string args = sb.ToString();

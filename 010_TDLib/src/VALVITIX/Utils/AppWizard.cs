@@ -128,9 +128,9 @@ namespace VALVITIX.Utils
                         object displayNameObj = subkey.GetValue("DisplayName");
                         // Entries without a DisplayName are skipped before the duplicate check, so
                         // they never block a later entry with the same subkey name.
-                        if (displayNameObj == null) continue;
+                        if (displayNameObj == null) { subkey.Close(); continue; }
 
-                        if (exsitClsid.Contains(clsid)) continue;
+                        if (exsitClsid.Contains(clsid)) { subkey.Close(); continue; }
 
                         // Case-insensitive substring match; an empty fuzzyProductName matches
                         // every entry that has a DisplayName.
@@ -150,7 +150,10 @@ namespace VALVITIX.Utils
                             info.QuietUninstallString = subkey.GetValue("QuietUninstallString", string.Empty).ToString();
                             result.Add(info);
                         }
+                        // Only a matched entry keeps its key open, for ChangeAppDisplayVersion.
+                        else subkey.Close();
                     }
+                    uninstallKey.Close();
                 }
             }
             return result;

@@ -15,7 +15,7 @@ namespace VALVITIX.Utils
         {
             using (System.IO.FileStream file = File.OpenRead(filePath))
             {
-                MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+                using MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
                 byte[] md5Val = md5.ComputeHash(file);
                 string result = BitConverter.ToString(md5Val).Replace("-", "");
                 if (isLower)
@@ -38,7 +38,7 @@ namespace VALVITIX.Utils
 
         public static string Calc(byte[] bytes, bool isLower)
         {
-            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            using MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             byte[] md5Val = md5.ComputeHash(bytes);
             string result = BitConverter.ToString(md5Val).Replace("-", "");
             if (isLower)

@@ -124,7 +124,7 @@ namespace VALVITIX.Office.Fix.Core
 
             // /s imports without a confirmation prompt. The path is quoted to allow spaces.
             var args = string.Format("/s \"{0}\"", regFilePath);
-            var pro = Process.Start(fnPath, args);
+            using var pro = Process.Start(fnPath, args);
             // This blocks the caller until regedit exits, so later steps see the imported keys.
             pro.WaitForExit();
         }

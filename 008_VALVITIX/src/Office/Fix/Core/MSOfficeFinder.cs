@@ -195,7 +195,7 @@ namespace VALVITIX.Office.Fix.Core
                     string.Format(@"{0}\Program Files\Microsoft Office\{1}\WINWORD.EXE",systemDrive,officeX),
                     //office 2013 新目录
                     string.Format(@"{0}\Program Files (x86)\Microsoft Office\root\{1}\WINWORD.EXE", systemDrive, officeX),
-                    string.Format(@"{0}\Program Files\Microsoft Office\{1}\root\WINWORD.EXE",systemDrive,officeX)
+                    string.Format(@"{0}\Program Files\Microsoft Office\root\{1}\WINWORD.EXE",systemDrive,officeX)
                 };
 
                 foreach (var path in paths)

@@ -87,6 +87,7 @@ namespace VALVITIX.Office.Fix.Core
             }
             finally
             {
+                File.Delete(finalRegFilePath);
             }
         }
 
