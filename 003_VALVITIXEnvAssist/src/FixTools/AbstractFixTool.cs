@@ -29,23 +29,31 @@ namespace VALVITIX.EnvAssist.FixTools
 
         protected void RunRegFile(String file)
         {
-            String regeditPath = GetRegeditPath();
-            if (regeditPath == null)
+            try
             {
-                throw new Exception("未找到regedit.exe文件路径");
-            }
+                String regeditPath = GetRegeditPath();
+                if (regeditPath == null)
+                {
+                    throw new Exception("未找到regedit.exe文件路径");
+                }
 
-            String args = String.Format("/s \"{0}\"",file);
+                String args = String.Format("/s \"{0}\"",file);
 
-            if (GlobalContexts.IsRunInAdmin)
-            {
-                ProcessUtil.Run(regeditPath, args, shell: false, useOutPut: true).WaitForExit();
+                if (GlobalContexts.IsRunInAdmin)
+                {
+                    ProcessUtil.Run(regeditPath, args, shell: false, useOutPut: true).WaitForExit();
+                }
+                else
+                {
+                    ProcessUtil.RunAsAdmin(regeditPath, args).WaitForExit();
+                }
             }
-            else
+            finally
             {
-                ProcessUtil.RunAsAdmin(regeditPath, args).WaitForExit();
+                // Every fix tool writes a temporary .reg file for this call; it is not needed
+                // once regedit has run.
+                File.Delete(file);
             }
-            
         }
     }
 }

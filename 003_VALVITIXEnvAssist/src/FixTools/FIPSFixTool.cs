@@ -33,15 +33,7 @@ namespace VALVITIX.EnvAssist.FixTools
             String tmp = PathUtil.GetTempRandomFile(".reg");
             File.WriteAllText(tmp, content, encoding);
 
-            try
-            {
-                RunRegFile(tmp);
-            }
-            finally
-            {
-                // The temporary .reg file is not needed once regedit has run.
-                File.Delete(tmp);
-            }
+            RunRegFile(tmp);
         }
     }
 }

@@ -25,15 +25,7 @@ namespace VALVITIX.EnvAssist.FixTools
             content = content.Replace("%EnvAssist%", path.Replace("\\", "\\\\"));
             String tmp = PathUtil.GetTempRandomFile(".reg");
             File.WriteAllText(tmp, content, encoding);
-            try
-            {
-                RunRegFile(tmp);
-            }
-            finally
-            {
-                // The temporary .reg file is not needed once regedit has run.
-                File.Delete(tmp);
-            }
+            RunRegFile(tmp);
         }
 
         public override bool Check()
