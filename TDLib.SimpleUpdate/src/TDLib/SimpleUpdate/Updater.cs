@@ -425,7 +425,6 @@ namespace TDLib.SimpleUpdate
                         using (AutoResetEvent are = new AutoResetEvent(false)) {
                             WebClient newClient = Instance.Context.CreateWebClient();
                             newClient.DownloadProgressChanged += (o, args) => {
-                                WebClient client = o as WebClient;
                                 package.DownloadedSize = args.BytesReceived;
                                 package.PackageSize = args.TotalBytesToReceive > 0 ? args.TotalBytesToReceive : package.PackageSize;
                                 worker.ReportProgress(1);
