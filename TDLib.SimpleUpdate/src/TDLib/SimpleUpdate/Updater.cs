@@ -502,8 +502,8 @@ namespace TDLib.SimpleUpdate
             string appRootDir = Path.Combine(Instance.Context.ApplicationDirectory, package.RelativeDir.TrimStart('\\'));
             string appFilePath = Path.Combine(appRootDir, package.FileName.TrimStart('\\'));
             try {
-                string d5 = Md5Util.CalcFile(appFilePath, true);
-                return d5.Equals(package.Md5, StringComparison.InvariantCultureIgnoreCase);
+                string fileMd5 = Md5Util.CalcFile(appFilePath, true);
+                return fileMd5.Equals(package.Md5, StringComparison.InvariantCultureIgnoreCase);
             }
             catch (Exception) {
                 return false;
