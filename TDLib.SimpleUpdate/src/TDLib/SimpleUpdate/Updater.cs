@@ -469,11 +469,11 @@ namespace TDLib.SimpleUpdate
                 for (int i = 0; i < packages.Count; i++) {
                     PackageInfo package = packages[i];
                     string cacheRootDir = CombineWithinRoot(Instance.Context.UpdateTempRoot, package.RelativeDir.TrimStart('\\'));
-                    string relativeFilePath = CombineWithinRoot(cacheRootDir, package.FileName.TrimStart('\\'));
+                    string cacheFilePath = CombineWithinRoot(cacheRootDir, package.FileName.TrimStart('\\'));
                     string appRootDir = CombineWithinRoot(Instance.Context.ApplicationDirectory, package.RelativeDir.TrimStart('\\'));
                     if (!Directory.Exists(appRootDir)) Directory.CreateDirectory(appRootDir);
                     string appFilePath = CombineWithinRoot(appRootDir, package.FileName.TrimStart('\\'));
-                    File.Copy(relativeFilePath, appFilePath, true);
+                    File.Copy(cacheFilePath, appFilePath, true);
                 }
 
 
