@@ -345,10 +345,10 @@ namespace TDLib.SimpleUpdate
             string args = sb.ToString();
 
             if (updaterFilePath.EndsWith(".dll", StringComparison.InvariantCultureIgnoreCase) && File.Exists(updaterFilePath)) {
-                string updaterFilePath2 = updaterFilePath.Replace(".dll", ".exe");
-                File.Copy(updaterFilePath, updaterFilePath2, true);
+                string updaterExePath = updaterFilePath.Replace(".dll", ".exe");
+                File.Copy(updaterFilePath, updaterExePath, true);
                 File.Delete(updaterFilePath);
-                updaterFilePath = updaterFilePath2;
+                updaterFilePath = updaterExePath;
             }
 
             Instance.Context.DoOutput("启动临时目录自动更新进程, 路径:" + updaterFilePath + ", 参数:" + args);
