@@ -137,8 +137,7 @@ namespace TDLib.SimpleUpdate
         private void checkUpdateWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             try {
                 if (!Instance.Context.CheckUpdateSuccess) {
-                    Exception ex = Instance.Context.CheckUpdateException;
-                    Instance.Context.DoOutput("检测更新DoWork异常：", ex);
+                    Instance.Context.DoOutput("检测更新DoWork异常：", Instance.Context.CheckUpdateException);
                 }
                 else {
                     if (Instance.Context.IsUpdateNeeded) {
