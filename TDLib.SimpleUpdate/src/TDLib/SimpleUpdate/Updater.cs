@@ -522,9 +522,9 @@ namespace TDLib.SimpleUpdate
                 }
             }
             else {
-                string packageTip = Instance.Context.UpdateInfo.UpdateCompleteTip;
-                if (!string.IsNullOrWhiteSpace(packageTip)) {
-                    MsgBox.Show(packageTip, Instance.Context.UpdateInfo.AppName);
+                string completeTip = Instance.Context.UpdateInfo.UpdateCompleteTip;
+                if (!string.IsNullOrWhiteSpace(completeTip)) {
+                    MsgBox.Show(completeTip, Instance.Context.UpdateInfo.AppName);
                 }
             }
             DoUpdateFinished();
