@@ -41,7 +41,7 @@ namespace TDLib.SimpleUpdate
                 if (GetParaValue(args, "/startupdate") != null)
                 {
                     // 更新新版本
-                    // /apppath: 已安装的应用程序的文件夹绝对路径
+                    // /apppath: 已安装的应用程序的文件绝对路径
                     string appPath = GetParaValue(args, "/apppath");
                     string infoPath = GetParaValue(args, "/infopath");
                     string appName = GetParaValue(args, "/appName");
