@@ -10,11 +10,11 @@ namespace System.Windows.Forms
         public static void AnimateGif(this PictureBox pb, bool isAnimate)
         {
             // Animate(bool) is a non-public PictureBox method, so the call depends on that
-            // framework detail; if the method is not found, pi is null.
+            // framework detail; if the method is not found, animateMethod is null.
             Type t = typeof(PictureBox);//通过反射
-            MethodInfo pi = t.GetMethod("Animate", BindingFlags.Instance | BindingFlags.NonPublic
+            MethodInfo animateMethod = t.GetMethod("Animate", BindingFlags.Instance | BindingFlags.NonPublic
             , null, new Type[] { typeof(bool) }, new ParameterModifier[] { new ParameterModifier(1) });
-            pi.Invoke(pb, new object[] { isAnimate });
+            animateMethod.Invoke(pb, new object[] { isAnimate });
         }
 
         public static void ClearImage(this PictureBox pb)
