@@ -225,9 +225,9 @@ namespace System.IO
             for (int i = 0; i < list.Count; i++)
             {
                 int[] item = list[i];
-                int srtIndex = item[0];
-                int strLength = item[1];
-                string s = encoding.GetString(bs, srtIndex, strLength + 1 - srtIndex);
+                int strBeginIndex = item[0];
+                int strEndIndex = item[1];
+                string s = encoding.GetString(bs, strBeginIndex, strEndIndex + 1 - strBeginIndex);
                 strs[i] = s;
             }
             return strs;
