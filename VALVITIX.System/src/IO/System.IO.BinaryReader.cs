@@ -76,7 +76,7 @@ namespace System.IO
             // general decoder.
             while (count < length)
             {
-                c = (int)bytearr[count] & 0xff;
+                c = bytearr[count] & 0xff;
                 if (c > 127) break;
                 count++;
                 chararr[chararr_count++] = (char)c;
@@ -84,7 +84,7 @@ namespace System.IO
 
             while (count < length)
             {
-                c = (int)bytearr[count] & 0xff;
+                c = bytearr[count] & 0xff;
                 switch (c >> 4)
                 {
                     case 0:
@@ -106,7 +106,7 @@ namespace System.IO
                         // The sequence must fit inside the declared length.
                         if (count > length)
                             throw new UTFDataFormatException("malformed input: partial character at end");
-                        char2 = (int)bytearr[count - 1];
+                        char2 = bytearr[count - 1];
                         // Each continuation byte must match 10xxxxxx.
                         if ((char2 & 0xC0) != 0x80)
                             throw new UTFDataFormatException("malformed input around byte " + count);
@@ -119,8 +119,8 @@ namespace System.IO
                         count += 3;
                         if (count > length)
                             throw new UTFDataFormatException("malformed input: partial character at end");
-                        char2 = (int)bytearr[count - 2];
-                        char3 = (int)bytearr[count - 1];
+                        char2 = bytearr[count - 2];
+                        char3 = bytearr[count - 1];
                         if (((char2 & 0xC0) != 0x80) || ((char3 & 0xC0) != 0x80))
                             throw new UTFDataFormatException("malformed input around byte " + (count - 1));
                         chararr[chararr_count++] = (char)(((c & 0x0F) << 12) |
