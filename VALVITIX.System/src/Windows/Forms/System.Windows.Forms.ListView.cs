@@ -122,7 +122,7 @@ namespace System.Windows.Forms
 
         public static void SetMouseDoubleClickedAction(this ListView lv, Action<ListViewItem> itemClicked)
         {
-            lv.MouseDown += (object e, MouseEventArgs args) =>
+            lv.MouseDown += (object sender, MouseEventArgs args) =>
             {
                 if (args.Clicks != 2)
                     return;
