@@ -42,15 +42,15 @@ namespace System.Net
         /// </summary>
         private static void AddClientCertificates(this HttpWebRequest req, string certFilePath, string certPwd)
         {
-            X509Certificate2 c2 = new X509Certificate2(certFilePath);
-            req.AddClientCertificates(c2);
+            X509Certificate2 cert = new X509Certificate2(certFilePath);
+            req.AddClientCertificates(cert);
         }
         public static void AddClientCertificates(this HttpWebRequest req, X509Certificate2Collection certCollection)
         {
             // Each certificate in the collection is added one by one.
-            foreach (X509Certificate2 t in certCollection)
+            foreach (X509Certificate2 cert in certCollection)
             {
-                req.AddClientCertificates(t);
+                req.AddClientCertificates(cert);
             }
         }
         public static void AddClientCertificates(this HttpWebRequest req, X509Certificate cert)
