@@ -62,17 +62,17 @@ namespace System.Net
         /// <summary>
         /// Request Params As Body
         /// </summary>
-        public static void SetBody(this HttpWebRequest req, Dictionary<string, object> bodyString, Encoding bodyEncoding)
+        public static void SetBody(this HttpWebRequest req, Dictionary<string, object> bodyParams, Encoding bodyEncoding)
         {
             // Uses the same encoding for URL-encoding the values and for turning the body into
             // bytes.
-            string b = BuildeParams(bodyString, bodyEncoding);
-            req.SetBody(b, bodyEncoding);
+            string body = BuildeParams(bodyParams, bodyEncoding);
+            req.SetBody(body, bodyEncoding);
         }
-        public static void SetBody(this HttpWebRequest req, ParamBuilder bodyString, Encoding bodyEncoding)
+        public static void SetBody(this HttpWebRequest req, ParamBuilder bodyParams, Encoding bodyEncoding)
         {
-            string b = bodyString.ToString();
-            req.SetBody(b, bodyEncoding);
+            string body = bodyParams.ToString();
+            req.SetBody(body, bodyEncoding);
         }
         private static string BuildeParams(Dictionary<string, object> paras, Encoding urlEncoding)
         {
