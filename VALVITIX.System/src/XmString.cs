@@ -47,14 +47,14 @@ namespace System
         public static string GZipDecompressAsString(this byte[] source)
         {
             // Input is expected to be GZip data written as UTF-8, as produced by GZipCompress.
-            string xmlData;
+            string text;
             using (MemoryStream ms = new MemoryStream(source))
             using (GZipStream gzip = new GZipStream(ms, CompressionMode.Decompress))
             using (StreamReader reader = new StreamReader(gzip, Encoding.UTF8, true))
             {
-                xmlData = reader.ReadToEnd();
+                text = reader.ReadToEnd();
             }
-            return xmlData;
+            return text;
         }
 
         /// <summary>
