@@ -474,7 +474,7 @@ namespace System
         {
             // A null parameterTypes is replaced by an empty array below, which selects the
             // parameterless constructor.
-            return type.InvokeConstructor<T>((Type[])null, (object[])null);
+            return type.InvokeConstructor<T>((Type[])null, null);
         }
 
         /// <summary>
@@ -654,7 +654,7 @@ namespace System
             // Returns null when the attribute is absent, rather than throwing.
             T[] attributes = provider.GetCustomAttributes<T>(inherit);
             if (attributes.Length == 0) return null;
-            return attributes[0] as T;
+            return attributes[0];
         }
 
 
