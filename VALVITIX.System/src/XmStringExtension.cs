@@ -669,7 +669,7 @@ namespace System
                     return false;
 
                 //验证最后一（第18）位
-                char eveResult = str.ToCharArray()[17];
+                char checkBit = str.ToCharArray()[17];
                 //前17位系数
                 int[] coefficient = { 7, 9, 10, 5, 8, 4, 2, 1, 6, 3, 7, 9, 10, 5, 8, 4, 2 };
                 //18位
@@ -687,8 +687,8 @@ namespace System
 
                 // The sum modulo 11 indexes the check-character table; 'X' is compared in upper
                 // case because the input was upper-cased above.
-                char perResult = verifyBit[coefficientResult % 11];
-                return perResult == eveResult;
+                char expectedCheckBit = verifyBit[coefficientResult % 11];
+                return expectedCheckBit == checkBit;
             }
             else return false;
 
