@@ -54,10 +54,10 @@ namespace System.Net
         public override string ToString()
         {
             StringBuilder sb = new StringBuilder();
-            foreach (KeyValuePair<string, string> s in _dic)
+            foreach (KeyValuePair<string, string> item in _dic)
             {
-                string key = s.Key;
-                string val = s.Value;
+                string key = item.Key;
+                string val = item.Value;
                 sb.Append(key + "=" + val + "&");
             }
             if (sb.Length == 0)
