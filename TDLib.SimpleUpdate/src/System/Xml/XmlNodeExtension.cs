@@ -25,10 +25,10 @@ namespace System.Xml
             // A missing attribute, or one that is empty or only whitespace, gives defaultValue;
             // any other text is converted and throws if it does not parse as T.
             if (node.Attributes[attribName] == null) return defaultValue;
-            string s = node.Attributes[attribName].Value;
+            string value = node.Attributes[attribName].Value;
             //节点值为空串或空指针时，返回默认值
-            if (s == null || s.Trim().Length == 0) return defaultValue;
-            return ChangeType<T>(s);
+            if (value == null || value.Trim().Length == 0) return defaultValue;
+            return ChangeType<T>(value);
         }
 
         /// <summary>
@@ -39,20 +39,20 @@ namespace System.Xml
         /// <param name="value">要设置的属性值</param>
         public static void SetAttributeValue(this XmlNode node, string attributeName, object value)
         {
-            XmlAttribute xa = null;
+            XmlAttribute attribute = null;
             if (node.Attributes[attributeName] == null)
             {
                 // A new attribute is created through the owner document, because an attribute must
                 // belong to the same document as its node.
-                xa = node.OwnerDocument.CreateAttribute(attributeName);
-                node.Attributes.Append(xa);
+                attribute = node.OwnerDocument.CreateAttribute(attributeName);
+                node.Attributes.Append(attribute);
             }
             else
             {
-                xa = node.Attributes[attributeName];
+                attribute = node.Attributes[attributeName];
             }
             // Throws on a null value; the stored text is whatever ToString returns.
-            xa.Value = value.ToString();
+            attribute.Value = value.ToString();
         }
         
         #endregion
@@ -98,12 +98,12 @@ namespace System.Xml
         /// <returns>指定的XML节点或者是新创建的XML节点</returns>
         public static XmlNode GetOrAddChildNode(this XmlNode node, string childNodeName, bool ignoreCase)
         {
-            XmlNode nd = FindChildNode(node, childNodeName, ignoreCase);
-            if (nd == null)
+            XmlNode childNode = FindChildNode(node, childNodeName, ignoreCase);
+            if (childNode == null)
             {
-                nd = AppendChildNode(node, childNodeName);
+                childNode = AppendChildNode(node, childNodeName);
             }
-            return nd;
+            return childNode;
         }
 
         /// <summary>
@@ -124,12 +124,12 @@ namespace System.Xml
         /// <returns>指定的XML节点</returns>
         public static XmlNode FindChildNode(this XmlNode node, string childNodeName, bool ignoreCase)
         {
-            StringComparison sc = ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
+            StringComparison comparison = ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
             foreach (XmlNode childNode in node.ChildNodes)
             {
                 // The first child whose name matches is returned as it is, so prefixed and
                 // default-namespace children are found too.
-                if (childNode.Name.Equals(childNodeName, sc)) return childNode;
+                if (childNode.Name.Equals(childNodeName, comparison)) return childNode;
             }
             return null;
         }
@@ -180,11 +180,11 @@ namespace System.Xml
         /// <returns>节点值和类型</returns>
         public static T GetChildNodeValue<T>(this XmlNode node, string childNodeName, T defaultValue, bool ignoreCase)
         {
-            XmlNode nd = FindChildNode(node, childNodeName, ignoreCase);
-            if (nd == null) return defaultValue;
+            XmlNode childNode = FindChildNode(node, childNodeName, ignoreCase);
+            if (childNode == null) return defaultValue;
             // InnerText joins the text of all descendants, so a child holding nested elements
             // gives their combined text.
-            string value = nd.InnerText;
+            string value = childNode.InnerText;
             if (value == null || value.Trim().Length == 0) return defaultValue;
             return ChangeType<T>(value);
         }
