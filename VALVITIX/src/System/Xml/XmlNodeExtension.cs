@@ -97,10 +97,10 @@ namespace System.Xml
         /// </summary>
         public static XmlNode FindChildNode(this XmlNode node, string childNodeName, bool ignoreCase)
         {
-            var sc = ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
+            var comparison = ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
             foreach (XmlNode child in node.ChildNodes)
             {
-                if (child.Name.Equals(childNodeName, sc))
+                if (child.Name.Equals(childNodeName, comparison))
                 {
                     //注释等其他节点.此时InnerText只返回Child中除Element之外的Text,而SelectSingleNode可得到真正节点
                     //这里返回真正的节点,出现过第一次遇到需要修改属性的节点时因为该节点为注释,导致修改属性无任何效果的问题
