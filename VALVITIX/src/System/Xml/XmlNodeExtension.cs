@@ -92,7 +92,7 @@ namespace System.Xml
         }
 
         /// <summary>
-        /// Name matching is ordinal under the invariant culture, with ignoreCase choosing the
+        /// Name matching follows the invariant culture's rules, with ignoreCase choosing the
         /// case-insensitive form.
         /// </summary>
         public static XmlNode FindChildNode(this XmlNode node, string childNodeName, bool ignoreCase)
