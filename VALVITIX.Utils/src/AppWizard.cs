@@ -62,25 +62,25 @@ namespace VALVITIX.Utils
             {
                 foreach (string registkeyPath in regKeyPaths)
                 {
-                    RegistryKey root32 = null;
+                    RegistryKey uninstallKey = null;
                     try
                     {
-                        root32 = regKey.OpenSubKey(registkeyPath, false);
-                        if (root32 == null) continue;
+                        uninstallKey = regKey.OpenSubKey(registkeyPath, false);
+                        if (uninstallKey == null) continue;
                     }
                     catch (Exception)
                     {
                         continue;
                     }
 
-                    var clsids = root32.GetSubKeyNames();
+                    var clsids = uninstallKey.GetSubKeyNames();
 
                     foreach (var clsid in clsids)
                     {
                         RegistryKey clsidRoot = null;
                         try
                         {
-                            clsidRoot = root32.OpenSubKey(clsid);
+                            clsidRoot = uninstallKey.OpenSubKey(clsid);
                         }
                         catch (Exception)
                         {
@@ -148,7 +148,7 @@ namespace VALVITIX.Utils
                         // Only a matched entry keeps its key open, for ChangeAppDisplayVersion.
                         else clsidRoot.Close();
                     }
-                    root32.Close();
+                    uninstallKey.Close();
                 }
             }
             return infos;
