@@ -16,8 +16,8 @@ namespace VALVITIX.Utils
             using (var stream = File.OpenRead(filePath))
             {
                 using MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
-                byte[] temp = provider.ComputeHash(stream);
-                string hash = BitConverter.ToString(temp).Replace("-", "");
+                byte[] hashBytes = provider.ComputeHash(stream);
+                string hash = BitConverter.ToString(hashBytes).Replace("-", "");
                 if (isLower)
                 {
                     return hash.ToLower();
@@ -37,8 +37,8 @@ namespace VALVITIX.Utils
         public static string Calc(byte[] bytes, bool isLower)
         {
             using MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
-            byte[] temp = provider.ComputeHash(bytes);
-            string hash = BitConverter.ToString(temp).Replace("-", "");
+            byte[] hashBytes = provider.ComputeHash(bytes);
+            string hash = BitConverter.ToString(hashBytes).Replace("-", "");
             if (isLower)
             {
                 return hash.ToLower();
