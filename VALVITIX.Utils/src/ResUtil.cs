@@ -108,8 +108,7 @@ namespace VALVITIX.Utils
         {
             var entry = Assembly.GetEntryAssembly();
             var resNames = entry.GetManifestResourceNames();
-            var fined = resNames.ToList().Find((n) => n.Contains(resName));
-            return fined;
+            return resNames.ToList().Find((n) => n.Contains(resName));
         }
     }
 }
