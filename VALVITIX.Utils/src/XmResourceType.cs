@@ -13,8 +13,8 @@ namespace VALVITIX.Utils
         /// <summary>
         /// Group types are their base type plus 11, so 12 here and 14 for GroupIcon.
         /// </summary>
-        GroupCursor = 1 + 11,
-        GroupIcon = 3 + 11,
+        GroupCursor = Cursor + 11,
+        GroupIcon = Icon + 11,
         Manifest = 24
     }
 }
