@@ -79,7 +79,7 @@ namespace VALVITIX.Utils
             List<AppInstallInfo> result = new List<AppInstallInfo>();
             // Subkey names already returned, so the same product registered under several hives or
             // views appears only once.
-            List<string> exsitClsid = new List<string>();
+            List<string> identifiedClsids = new List<string>();
 
             string[] parentPaths = new string[]
             {
@@ -130,13 +130,13 @@ namespace VALVITIX.Utils
                         // they never block a later entry with the same subkey name.
                         if (displayNameObj == null) { subkey.Close(); continue; }
 
-                        if (exsitClsid.Contains(clsid)) { subkey.Close(); continue; }
+                        if (identifiedClsids.Contains(clsid)) { subkey.Close(); continue; }
 
                         // Case-insensitive substring match; an empty fuzzyProductName matches
                         // every entry that has a DisplayName.
                         if (displayNameObj.ToString().ToLower().Contains(fuzzyProductName.ToLower()))
                         {
-                            exsitClsid.Add(clsid);
+                            identifiedClsids.Add(clsid);
                             AppInstallInfo info = new AppInstallInfo();
                             info.RegKey = subkey;
                             info.Clsid = clsid;
