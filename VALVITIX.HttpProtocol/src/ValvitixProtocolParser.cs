@@ -24,25 +24,25 @@ namespace VALVITIX.HttpProtocol
         /// </summary>
         public static void Initialize(Uri appMappingsUrl, bool isOfflineEnvironment)
         {
-            byte[] arr = null;
+            byte[] mappingData = null;
             if (isOfflineEnvironment)
-                arr = Resources.appMappings;
+                mappingData = Resources.appMappings;
             else
             {
                 try
                 {
                     var wc = new WebClient();
-                    arr = wc.DownloadData(appMappingsUrl);
+                    mappingData = wc.DownloadData(appMappingsUrl);
                     wc.Dispose();
                 }
                 catch (Exception)
                 {
                     // Any download failure falls back to the built-in list, so startup does not
                     // depend on the network.
-                    arr = Resources.appMappings;
+                    mappingData = Resources.appMappings;
                 }
             }
-            var str = Encoding.UTF8.GetString(arr);
+            var str = Encoding.UTF8.GetString(mappingData);
             var jsonObj = JsonConvert.DeserializeObject(str) as JObject;
             _appInfoList = JsonConvert.DeserializeObject<List<AppInfo>>(jsonObj["apps"].ToString());
 
@@ -89,12 +89,12 @@ namespace VALVITIX.HttpProtocol
             var realProtocol = DecodeProtocol(protocol);
             // Everything before the first "&&&" is the app code, the next segment is the
             // arguments, and any further segments are dropped.
-            var ss = Regex.Split(realProtocol, "&&&");
-            if (ss.Length > 0)
-                appCode = ss[0].Trim().ToUpper();
-            if (ss.Length > 1)
+            var parts = Regex.Split(realProtocol, "&&&");
+            if (parts.Length > 0)
+                appCode = parts[0].Trim().ToUpper();
+            if (parts.Length > 1)
             {
-                appArgs = ss[1];
+                appArgs = parts[1];
             }
         }
 
@@ -130,13 +130,13 @@ namespace VALVITIX.HttpProtocol
                 // A malformed path skips to the next candidate instead of failing the lookup.
                 try
                 {
-                    var d = paths[i];
-                    if (d != null)
+                    var path = paths[i];
+                    if (path != null)
                     {
                         // Only the directory of each listed path is used; the file name always
                         // comes from FileName, so an entry may name any file in the install
                         // folder.
-                        var appPath = Path.GetDirectoryName(d) + @"\" + info.FileName;
+                        var appPath = Path.GetDirectoryName(path) + @"\" + info.FileName;
                         if (File.Exists(appPath))
                             return appPath;
                     }
@@ -150,10 +150,10 @@ namespace VALVITIX.HttpProtocol
             {
                 // Registry lookup is the fallback when no default path holds the file; only the
                 // first match is tried.
-                var res = AppWizard.FindApps(info.RegName);
-                if (res == null || res.Count == 0) return null;
+                var apps = AppWizard.FindApps(info.RegName);
+                if (apps == null || apps.Count == 0) return null;
                 {
-                    var folder = res[0].InstallLocation;
+                    var folder = apps[0].InstallLocation;
                     if (folder != null)
                     {
                         // InstallLocation is the folder itself, with or without a trailing backslash.
