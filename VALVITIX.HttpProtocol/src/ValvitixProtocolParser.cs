@@ -108,9 +108,8 @@ namespace VALVITIX.HttpProtocol
                 throw new ProtocolException("请安装最新的环境检测工具！（" + appCode + "）");
 
             var appPath = GetAppPathByCode(info);
-            var appName = info.Name;
             if (appPath == null)
-                throw new ProtocolException("请通过环境检测工具安装：" + appName);
+                throw new ProtocolException("请通过环境检测工具安装：" + info.Name);
 
             // The link's argument text is passed as a single quoted "-v=" argument after "web", so
             // spaces or quotes in it cannot split into extra arguments.
