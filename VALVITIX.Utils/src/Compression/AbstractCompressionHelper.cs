@@ -33,9 +33,9 @@ namespace VALVITIX.Utils.Compression
         /// 获取压缩/解压流
         /// 由特定的子类实现
         /// </summary>
-        /// <param name="s">输入流</param>
-        /// <param name="m">操作模式： 压缩/解压</param>
+        /// <param name="stream">输入流</param>
+        /// <param name="mode">操作模式： 压缩/解压</param>
         /// <returns>输出流</returns>
-        protected abstract T CreateCompressStream(Stream s, CompressionMode m);
+        protected abstract T CreateCompressStream(Stream stream, CompressionMode mode);
     }
 }

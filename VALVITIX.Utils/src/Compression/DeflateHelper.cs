@@ -9,9 +9,9 @@ namespace VALVITIX.Utils.Compression
         /// Deflate format has no header or checksum; the stream is closed when the returned
         /// DeflateStream is disposed.
         /// </summary>
-        protected override DeflateStream CreateCompressStream(Stream s, CompressionMode m)
+        protected override DeflateStream CreateCompressStream(Stream stream, CompressionMode mode)
         {
-            return new DeflateStream(s, m);
+            return new DeflateStream(stream, mode);
         }
     }
 }

@@ -9,9 +9,9 @@ namespace VALVITIX.Utils.Compression
         /// Gzip format adds a header and CRC; the stream is closed when the returned GZipStream is
         /// disposed.
         /// </summary>
-        protected override GZipStream CreateCompressStream(Stream s, CompressionMode m)
+        protected override GZipStream CreateCompressStream(Stream stream, CompressionMode mode)
         {
-            return new GZipStream(s, m);
+            return new GZipStream(stream, mode);
         }
     }
 }
