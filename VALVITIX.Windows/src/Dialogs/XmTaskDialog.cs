@@ -94,9 +94,9 @@ namespace VALVITIX.Windows.Dialogs
             {
                 // The right margin left by the earlier width calculation (14) is kept while the
                 // label moves left to the icon's position.
-                int rightSayle = this.Width - headerLabel.Right;
+                int rightMargin = this.Width - headerLabel.Right;
                 headerLabel.Left = headerImage.Left;
-                headerLabel.Width = this.Width - rightSayle - headerLabel.Left;
+                headerLabel.Width = this.Width - rightMargin - headerLabel.Left;
                 errorViewLinklabel.Left = headerLabel.Left;
                 errorGroupbox.Left = headerLabel.Left;
                 errorGroupbox.Width = headerLabel.Width;
@@ -108,14 +108,14 @@ namespace VALVITIX.Windows.Dialogs
             }
 
             //取得对话框高度
-            int nH = 0;
-            // nH accumulates the required client height from the top down.
-            nH += headerLabel.Top;
+            int requiredHeight = 0;
+            // requiredHeight accumulates the client height from the top down.
+            requiredHeight += headerLabel.Top;
             // The width cap makes GetPreferredSize wrap the text at the label width, so the height
             // grows with line count, up to 1000.
             headerLabel.MaximumSize = new Size(headerLabel.Width, 1000);
             headerLabel.Height = headerLabel.GetPreferredSize(Size.Empty).Height;
-            nH += headerLabel.Height + 5;
+            requiredHeight += headerLabel.Height + 5;
             Control nextControl = headerLabel;
             if (info.CommandButtons == null || info.CommandButtons.Length == 0)
             {
@@ -140,13 +140,13 @@ namespace VALVITIX.Windows.Dialogs
                     // The finally block sets the result and closes the dialog even when the
                     // caller's ButtonClicked handler throws. The exception still propagates after
                     // the close.
-                    button.XmClicked += (obj, args) =>
+                    button.XmClicked += (sender, args) =>
                     {
                         try
                         {
                             if (buttonInfo.ButtonClicked != null)
                             {
-                                buttonInfo.ButtonClicked(obj, args);
+                                buttonInfo.ButtonClicked(sender, args);
                             }
                         }
                         finally
@@ -159,21 +159,21 @@ namespace VALVITIX.Windows.Dialogs
                 }
 
                 panelCommandButtons.Top = headerLabel.Bottom + 10;
-                nH += 5;
+                requiredHeight += 5;
                 // Each command button takes 39 plus a 5 gap, e.g. 3 buttons give 132.
                 panelCommandButtons.Height = info.CommandButtons.Length * (buttonHeight + 5);
                 nextControl = panelCommandButtons;
-                nH += panelCommandButtons.Height + 5;
+                requiredHeight += panelCommandButtons.Height + 5;
             }
 
             if (!string.IsNullOrWhiteSpace(info.ErrorText))
             {
                 errorViewLinklabel.Top = nextControl.Bottom + 10;
-                nH += errorViewLinklabel.Height + 10;
+                requiredHeight += errorViewLinklabel.Height + 10;
                 errorGroupbox.Top = errorViewLinklabel.Bottom + 5;
                 errorTextBox.Text = info.ErrorText;
                 errorViewLinklabel.Text = "查看详细信息";
-                // Details start collapsed and their height is not counted in nH. The link click
+                // Details start collapsed and their height is not counted in requiredHeight. The link click
                 // adds it later.
                 errorGroupbox.Visible = false;
             }
@@ -184,14 +184,14 @@ namespace VALVITIX.Windows.Dialogs
             }
 
             // This reserves the bottom button bar plus a 5 gap.
-            nH += flowLayoutPanel2.Height + 5;
+            requiredHeight += flowLayoutPanel2.Height + 5;
 
             //设置对话框大小
-            this.Height = Math.Max(nH, DefaultHeight);
+            this.Height = Math.Max(requiredHeight, DefaultHeight);
 
             // When the content is shorter than DefaultHeight, the surplus is added to the error
-            // link and group so they move down by that amount, e.g. nH 120 gives heightDif 30.
-            int heightDif = this.Height - nH;
+            // link and group so they move down by that amount, e.g. requiredHeight 120 gives heightDif 30.
+            int heightDif = this.Height - requiredHeight;
             if (heightDif > 0)
             {
                 errorViewLinklabel.Top += heightDif;
