@@ -384,12 +384,11 @@ namespace VALVITIX.Windows.Dialogs
             return null;
         }
 
-        internal static Bitmap GetSystemImageFromRes(string str)
+        internal static Bitmap GetSystemImageFromRes(string name)
         {
             // The name must match an embedded resource path in this assembly, e.g. "Error"
             // resolves to ...SystemImages.Error.png.
-            var img = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("VALVITIX.Windows.Resources.Xm.SystemImages." + str + ".png"));
-            return img;
+            return new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("VALVITIX.Windows.Resources.Xm.SystemImages." + name + ".png"));
         }
 
         #region 事件
