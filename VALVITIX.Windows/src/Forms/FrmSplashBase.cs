@@ -16,14 +16,14 @@ namespace VALVITIX.Windows.Forms
         /// <summary>
         /// 设置 加载项 显示的文字
         /// </summary>
-        public void SetLoadingText(string str)
+        public void SetLoadingText(string text)
         {
             // The label changes inside RunTaskInvoke, not directly; keep any further control
             // access inside this delegate.
             base.RunTaskInvoke(
                 () =>
                 {
-                    this.transLabel1.ControlText = str;
+                    this.transLabel1.ControlText = text;
                 }); 
         }
 

@@ -63,11 +63,11 @@ namespace VALVITIX.Windows.Forms
             _autoResetEvent.WaitOne();
         }
 
-        public static void SetTip(String str)
+        public static void SetTip(String tip)
         {
             if (_instance != null)
             {
-                _instance.SetLoadingText(str);
+                _instance.SetLoadingText(tip);
             }
         }
 
