@@ -17,8 +17,7 @@ namespace VALVITIX.Windows.Controls
         /// <returns></returns>
         public static Point SetCenterParent(Control child, bool isHorizontalCenter = true, bool isVerticalCenter = true)
         {
-            Control parent = child.Parent;
-            return SetCenterParent(child, parent, isHorizontalCenter, isVerticalCenter);
+            return SetCenterParent(child, child.Parent, isHorizontalCenter, isVerticalCenter);
         }
 
         /// <summary>

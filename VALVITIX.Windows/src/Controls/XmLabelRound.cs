@@ -111,9 +111,8 @@ namespace VALVITIX.Windows.Controls
             // Text is painted first and the border drawn over it, so the border is never hidden by
             // the text.
             base.OnPaint(e);
-            Rectangle drawRect = base.DisplayRectangle;
             //--画边框
-            DrawBorder(e.Graphics, drawRect, this._roundStyle, this._radius, this._borderColor);
+            DrawBorder(e.Graphics, base.DisplayRectangle, this._roundStyle, this._radius, this._borderColor);
         }
 
         /// <summary>

@@ -169,8 +169,7 @@ namespace VALVITIX.Windows.Forms
             // Substring match against the entry assembly's resource names. The first name
             // containing resName wins, so a short name can match the wrong resource; null when
             // none match.
-            var name = names.ToList().Find(m => m.Contains(resName));
-            return name;
+            return names.ToList().Find(m => m.Contains(resName));
         }
 
         protected System.IO.Stream GetResStream(String resName)

@@ -885,9 +885,8 @@ namespace VALVITIX.Windows.Forms
         /// <param name="anti"></param>
         public void AntiTitlePanelTwinkle(bool anti)
         {
-            PanelEnhanced panel = PanelTitle;
-            if (panel != null)
-                panel.AntiTwinkle = anti;
+            if (PanelTitle != null)
+                PanelTitle.AntiTwinkle = anti;
         }    
 
         /// <summary> 
