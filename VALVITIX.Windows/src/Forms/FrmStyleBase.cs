@@ -303,7 +303,7 @@ namespace VALVITIX.Windows.Forms
                 if (this._controlBoxAnchorOffset != value)
                 {
                     this._controlBoxAnchorOffset = value;
-                    // base.OnResize raises Resize, which runs FrmBaseStyle_Resize and moves the
+                    // base.OnResize raises Resize, which runs FrmStyleBase_Resize and moves the
                     // control-box strip to the new offset without any real size change.
                     base.OnResize(EventArgs.Empty);
                 }
@@ -649,7 +649,7 @@ namespace VALVITIX.Windows.Forms
             this.MaximizedBounds = Screen.PrimaryScreen.WorkingArea;
             // The handler runs for every later size change, including maximize and restore. The
             // ClientSize assigned inside InitializeComponent does not reach it.
-            this.Resize += new EventHandler(FrmBaseStyle_Resize);
+            this.Resize += new EventHandler(FrmStyleBase_Resize);
             // Applied last so skin values replace the designer defaults; a null skin leaves them
             // in place.
             this.LoadSkin(FrmStyleBaseSkinEngine.CurrentSkin);
@@ -711,7 +711,7 @@ namespace VALVITIX.Windows.Forms
             else if (this.WindowState == FormWindowState.Normal)
                 this.WindowState = FormWindowState.Maximized;
         }
-        void FrmBaseStyle_Resize(object sender, EventArgs e)
+        void FrmStyleBase_Resize(object sender, EventArgs e)
         {
             // Maximize and restore change WindowState and raise Resize, so this is where the
             // maximize button switches between its maximize and restore images.
