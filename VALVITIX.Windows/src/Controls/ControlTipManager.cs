@@ -13,7 +13,7 @@ namespace VALVITIX.Windows.Controls
         /// Each control is keyed once; its handlers are attached only on first registration, so
         /// repeated calls just replace the tip.
         /// </summary>
-        private Dictionary<Control, string> _dic = new Dictionary<Control, string>();
+        private Dictionary<Control, string> _controlTips = new Dictionary<Control, string>();
         private Action<string> _setTipAction;
 
         /// <summary>
@@ -53,13 +53,13 @@ namespace VALVITIX.Windows.Controls
         {
             // Updating an existing key avoids adding a second pair of handlers, which would set
             // the tip twice per event.
-            if (_dic.ContainsKey(control))
+            if (_controlTips.ContainsKey(control))
             {
-                _dic[control] = tip;
+                _controlTips[control] = tip;
             }
             else
             {
-                _dic.Add(control, tip);
+                _controlTips.Add(control, tip);
                 control.MouseEnter += Control_MouseEnter;
                 control.MouseLeave += Control_MouseLeave;
             }
@@ -78,7 +78,7 @@ namespace VALVITIX.Windows.Controls
             Control control = sender as Control;
             // The sender is always a registered control here, since handlers are attached only
             // after adding it to the dictionary.
-            _setTipAction(_dic[control]);
+            _setTipAction(_controlTips[control]);
         }
     }
 }
