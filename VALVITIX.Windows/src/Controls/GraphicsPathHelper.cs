@@ -147,25 +147,25 @@ namespace VALVITIX.Windows.Controls
             int left = rect.X + (rect.Width - 7) / 2;
             int top = rect.Y + (rect.Height - 7) / 2 + 2;
             //左上角的心点位置
-            int tempLeft = left;
+            int rowLeft = left;
             //右上角的心点位置
-            int tempRight = left + 6;
+            int rowRight = left + 6;
             for (int i = 0; i < 4; i++)
             {
                 // Alternating the line direction keeps each row's start next to the previous row's
                 // end, so connecting segments stay inside the shape.
                 if (i % 2 == 0)
                 {
-                    path.AddLine(tempLeft, top, tempRight, top);
+                    path.AddLine(rowLeft, top, rowRight, top);
                 }
                 else
                 {
                     //下一行会发生向右平移，所以交换开始点和结束点
-                    path.AddLine(tempRight, top, tempLeft, top);
+                    path.AddLine(rowRight, top, rowLeft, top);
                 }
                 // Each row is one pixel shorter on both ends: widths 7, 5, 3, 1 over four rows.
-                tempLeft++;
-                tempRight--;
+                rowLeft++;
+                rowRight--;
                 top++;
             }
             path.CloseFigure();
