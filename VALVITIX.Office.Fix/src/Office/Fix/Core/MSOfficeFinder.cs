@@ -21,7 +21,7 @@ namespace VALVITIX.Office.Fix.Core
 
         public MSOfficeFinder()
         {
-            Dictionary<string, Dictionary<string, string>> _MSOfficeParas = new Dictionary<string, Dictionary<string, string>>() {
+            this.MSOfficeParas = new Dictionary<string, Dictionary<string, string>>() {
                     {
                         "2003",
                         new Dictionary<string, string>(){
@@ -73,8 +73,6 @@ namespace VALVITIX.Office.Fix.Core
                         }
                     }
                 };
-            
-            this.MSOfficeParas = _MSOfficeParas;
         }
 
         /// <summary>
