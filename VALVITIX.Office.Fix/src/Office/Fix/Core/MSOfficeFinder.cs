@@ -179,7 +179,7 @@ namespace VALVITIX.Office.Fix.Core
         /// <returns></returns>
         private List<string> FindWordInstallDirByCommonPath()
         {
-            List<string> wordFilePathList = new List<string>();
+            List<string> dirList = new List<string>();
             // systemdrive looks like C: with no trailing backslash; the format strings supply the
             // backslash.
             string systemDrive = Environment.GetEnvironmentVariable("systemdrive");
@@ -201,18 +201,18 @@ namespace VALVITIX.Office.Fix.Core
                     if (File.Exists(path))
                     {
                         var dirName = Path.GetDirectoryName(path);
-                        if (wordFilePathList.Contains(dirName))
+                        if (dirList.Contains(dirName))
                         {
                             continue;
                         }
-                        wordFilePathList.Add(dirName);
+                        dirList.Add(dirName);
                     }
                 }
             }
 
-            this.Output(wordFilePathList);
+            this.Output(dirList);
 
-            return wordFilePathList;
+            return dirList;
         }
 
         /// <summary>
@@ -269,12 +269,12 @@ namespace VALVITIX.Office.Fix.Core
                 searchIndex = searchIndex + keyword.Length;
                 str = str.Substring(0, searchIndex);
                 str = str.Replace("\"", "");
-                string filePath = null;
-                if (TryGetDirectoryName(str, out filePath))
+                string dirPath = null;
+                if (TryGetDirectoryName(str, out dirPath))
                 {
-                    if (!officeInstallDirList.Contains(filePath))
+                    if (!officeInstallDirList.Contains(dirPath))
                     {
-                        officeInstallDirList.Add(filePath);
+                        officeInstallDirList.Add(dirPath);
                     }
                 }
             }
@@ -289,10 +289,10 @@ namespace VALVITIX.Office.Fix.Core
         private List<string> FindOfficeInstalledDirByProcess()
         {
             List<string> dirList = new List<string>();
-            Process[] myproc = System.Diagnostics.Process.GetProcesses();
+            Process[] processes = System.Diagnostics.Process.GetProcesses();
             string filePath = string.Empty;
             string dir = string.Empty;
-            foreach (Process item in myproc)
+            foreach (Process item in processes)
             {
                 // Only the first WINWORD process is examined. The loop stops after it even when
                 // reading its path fails.
@@ -348,9 +348,9 @@ namespace VALVITIX.Office.Fix.Core
         private void Output(List<string> list)
         {
             StackTrace stackTrace = new StackTrace();
-            StackFrame[] sf = stackTrace.GetFrames();
+            StackFrame[] frames = stackTrace.GetFrames();
             // Frame 1 is the caller, whose name is used as the header label.
-            var methodName = sf[1].GetMethod().Name;//获取调用该方法的方法名称   
+            var methodName = frames[1].GetMethod().Name;//获取调用该方法的方法名称   
             Console.WriteLine(string.Format(">>>>>>>>>>[{0}] method output:", methodName));
             foreach (var s in list)
             {
