@@ -16,13 +16,13 @@ namespace VALVITIX.Office.Fix.Core
 
             // Only the first match from FindApps is used. The result is empty, not null, when
             // nothing matches or the folder check fails.
-            var datas = AppWizard.FindApps("wps");
-            if (datas.Count > 0)
+            var appList = AppWizard.FindApps("wps");
+            if (appList.Count > 0)
             {
-                var data = datas[0];
-                var version = data.DisplayVersion;
+                var appInfo = appList[0];
+                var version = appInfo.DisplayVersion;
 
-                string uninstallString = data.UninstallString;
+                string uninstallString = appInfo.UninstallString;
 
                 string path = System.IO.Path.GetDirectoryName(uninstallString);
                 path = System.IO.Path.GetDirectoryName(path);
