@@ -102,20 +102,20 @@ namespace VALVITIX.Office.Fix.Core
             {
                 //没有该项时，只能从其他地方识别：
                 //检查相关注册表命令行中是否带有/prometheus参数
-                string[] paths1 = new string[]{
+                string[] commandPaths = new string[]{
                         @"HKEY_CURRENT_USER\SOFTWARE\Classes\ET.Addin\shell\open\command",
                         @"HKEY_CURRENT_USER\SOFTWARE\Classes\ET.Xls.6\shell\edit\command",
                         @"HKEY_CURRENT_USER\SOFTWARE\Classes\CLSID\{00020907-0000-0000-C000-000000000046}\LocalServer32"
                     };
-                foreach (var path1 in paths1)
+                foreach (var commandPath in commandPaths)
                 {
-                    object tmp = Registry.GetValue(path1, "", "");
-                    if (tmp == null)
+                    object command = Registry.GetValue(commandPath, "", "");
+                    if (command == null)
                     {
                         continue;
                     }
 
-                    if (tmp.ToString().Contains("/prometheus"))
+                    if (command.ToString().Contains("/prometheus"))
                         return true;
                 }
                 // No setting and no /prometheus on any of the command lines means not integrated.
