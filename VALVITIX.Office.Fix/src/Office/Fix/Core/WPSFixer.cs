@@ -6,7 +6,7 @@ namespace VALVITIX.Office.Fix.Core
     class WPSFixer : AbstractOfficeFixer
     {
         private const string WPS2016DownloadUrl = "https://wdl1.cache.wps.cn/wps/download/W.P.S.7698.12012.0.exe";
-        private WPSFinder wPSFinder = new WPSFinder();
+        private WPSFinder _wpsFinder = new WPSFinder();
 
         public override void Fix(string officeInstallDir)
         {
@@ -15,7 +15,7 @@ namespace VALVITIX.Office.Fix.Core
 
         public override void Fix()
         {
-            var versionAndPaths = wPSFinder.FindOfficeInstalled();
+            var versionAndPaths = _wpsFinder.FindOfficeInstalled();
             if (versionAndPaths.Count == 0)
             {
             }
@@ -25,7 +25,7 @@ namespace VALVITIX.Office.Fix.Core
 
         public void FixIfInstalled()
         {
-            var versionAndPaths = wPSFinder.FindOfficeInstalled();
+            var versionAndPaths = _wpsFinder.FindOfficeInstalled();
             if (versionAndPaths.Count == 0)
             {
                 throw new WpsNotInstalledException("请先安装WPS，再使用该工具修复！");
@@ -34,7 +34,7 @@ namespace VALVITIX.Office.Fix.Core
             // The map's first key is used, and any other installations found are ignored.
             var wpsVersion = versionAndPaths.Keys.ToList()[0];
             var wpsPath = versionAndPaths[wpsVersion];
-            var ksomics = wPSFinder.GetKSOMICSPath(wpsPath);
+            var ksomics = _wpsFinder.GetKSOMICSPath(wpsPath);
             DoOutputText("wps版本号：" + wpsVersion + "");
             DoOutputText("wps安装路径：" + wpsPath + "");
             DoOutputText("wps ksomics路径：" + ksomics + "");
@@ -48,9 +48,9 @@ namespace VALVITIX.Office.Fix.Core
 
             // The mode check runs only for versions that have an integration mode. Other versions
             // go straight to re-registration.
-            if (wPSFinder.ExistsIntegrationMode(wpsVersion))
+            if (_wpsFinder.ExistsIntegrationMode(wpsVersion))
             {
-                if (wPSFinder.IsInIntegrationMode())
+                if (_wpsFinder.IsInIntegrationMode())
                 {
                     DoOutputText("当前处于整合模式");
                     // The user has to choose multi-component mode in the dialog. WaitForExit
