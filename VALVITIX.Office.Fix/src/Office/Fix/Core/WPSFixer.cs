@@ -107,14 +107,14 @@ namespace VALVITIX.Office.Fix.Core
 
                 // A null result means the key is missing. A missing value inside an existing key
                 // returns the empty-string default. Both cases count as not set.
-                var val1 = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\Kingsoft\Office\6.0\plugins\officespace\flogin", "userPaneShowed", string.Empty);
-                if (val1 == null || val1.ToString() != "1")
+                var userPaneShowed = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\Kingsoft\Office\6.0\plugins\officespace\flogin", "userPaneShowed", string.Empty);
+                if (userPaneShowed == null || userPaneShowed.ToString() != "1")
                 {
                     anyNotSet = true;
                 }
 
-                var val3 = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\Kingsoft\Office\6.0\Common", "do_not_detect_file_association_while_startup", string.Empty);
-                if (val3 == null || val3.ToString() != "true")
+                var doNotDetectFileAssociation = Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\Kingsoft\Office\6.0\Common", "do_not_detect_file_association_while_startup", string.Empty);
+                if (doNotDetectFileAssociation == null || doNotDetectFileAssociation.ToString() != "true")
                 {
                     anyNotSet = true;
                 }
