@@ -35,9 +35,9 @@ namespace VALVITIX.Office.Fix.Core
             var wpsVersion = versionAndPaths.Keys.ToList()[0];
             var wpsPath = versionAndPaths[wpsVersion];
             var ksomics = _wpsFinder.GetKSOMICSPath(wpsPath);
-            DoOutputText("wps版本号：" + wpsVersion + "");
-            DoOutputText("wps安装路径：" + wpsPath + "");
-            DoOutputText("wps ksomics路径：" + ksomics + "");
+            DoOutputText("wps版本号：" + wpsVersion);
+            DoOutputText("wps安装路径：" + wpsPath);
+            DoOutputText("wps ksomics路径：" + ksomics);
 
             DoOutputText("正在设置wps...");
 
