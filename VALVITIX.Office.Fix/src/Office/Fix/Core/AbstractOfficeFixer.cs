@@ -74,7 +74,7 @@ namespace VALVITIX.Office.Fix.Core
         /// </summary>
         protected string CombineRegFiles(List<string> regFiles)
         {
-            var rt = PathUtil.GetTempRandomFile(".reg");
+            var combinedFile = PathUtil.GetTempRandomFile(".reg");
             var sb = new StringBuilder();
             sb.AppendLine("Windows Registry Editor Version 5.00");
             foreach (var f in regFiles)
@@ -85,8 +85,8 @@ namespace VALVITIX.Office.Fix.Core
 
                 File.Delete(f);
             }
-            File.WriteAllText(rt, sb.ToString());
-            return rt;
+            File.WriteAllText(combinedFile, sb.ToString());
+            return combinedFile;
         }
 
         protected void DoOutputText(string str)
@@ -111,22 +111,22 @@ namespace VALVITIX.Office.Fix.Core
         /// </summary>
         protected string GetResToRegFile(string resName)
         {
-            var rt = PathUtil.GetTempRandomFile(".reg");
-            ResUtil.GetResAsFile(resName, rt);
-            return rt;
+            var regFile = PathUtil.GetTempRandomFile(".reg");
+            ResUtil.GetResAsFile(resName, regFile);
+            return regFile;
         }
 
         protected void RunRegFile(string regFilePath)
         {
             //mark reg is 32bit
-            var fnPath = PathUtil.GetCurSystemDir() + "\\regedit.exe";
-            if (!File.Exists(fnPath)) fnPath = "C:\\Windows\\regedit.exe";
+            var regeditPath = PathUtil.GetCurSystemDir() + "\\regedit.exe";
+            if (!File.Exists(regeditPath)) regeditPath = "C:\\Windows\\regedit.exe";
 
             // /s imports without a confirmation prompt. The path is quoted to allow spaces.
             var args = string.Format("/s \"{0}\"", regFilePath);
-            using var pro = Process.Start(fnPath, args);
+            using var process = Process.Start(regeditPath, args);
             // This blocks the caller until regedit exits, so later steps see the imported keys.
-            pro.WaitForExit();
+            process.WaitForExit();
         }
 
         protected void RefreshDesktopIcons()
