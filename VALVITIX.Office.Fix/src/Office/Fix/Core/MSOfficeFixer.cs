@@ -212,12 +212,12 @@ namespace VALVITIX.Office.Fix.Core
             //2. programfile\microsoft office\officeversion\200\office\
             string installerDir = PathUtil.GetCurSystemDir() + "\\Installer";
             string[] coupleDirs = Directory.GetDirectories(installerDir);
-            foreach (string temp in coupleDirs)
+            foreach (string dir in coupleDirs)
             {
                 // The first Installer subfolder that holds all three icon files wins.
-                if (File.Exists(temp + "\\wordicon.exe") && File.Exists(temp + "\\xlicons.exe") && File.Exists(temp + "\\pptico.exe"))
+                if (File.Exists(dir + "\\wordicon.exe") && File.Exists(dir + "\\xlicons.exe") && File.Exists(dir + "\\pptico.exe"))
                 {
-                    officeIconDir = temp;
+                    officeIconDir = dir;
                     break;
                 }
             }
