@@ -58,12 +58,12 @@ namespace VALVITIX.Office.Fix.Core
         /// </summary>
         private void SearchLocationAndClick(int hwnd, Bitmap searchBmp, Point locationOffset)
         {
-            List<Point> pl = null;
+            List<Point> matches = null;
             while (true)
             {
                 Bitmap bmp = FindPicUtil.CopyScreen();
-                pl = FindPicUtil.FindPic(0, 0, bmp.Width, bmp.Height, bmp, searchBmp, 40);
-                if (pl.Count == 0)
+                matches = FindPicUtil.FindPic(0, 0, bmp.Width, bmp.Height, bmp, searchBmp, 40);
+                if (matches.Count == 0)
                 {
                     Thread.Sleep(500);
                     continue;
@@ -71,8 +71,8 @@ namespace VALVITIX.Office.Fix.Core
                 break;
             }
 
-            int x = pl[0].X + locationOffset.X;
-            int y = pl[0].Y + locationOffset.Y;
+            int x = matches[0].X + locationOffset.X;
+            int y = matches[0].Y + locationOffset.Y;
 
             Point pointIS = ToWindowsInputPoint(new Point(x, y));
 
