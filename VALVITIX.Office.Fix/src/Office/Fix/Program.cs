@@ -21,15 +21,15 @@ namespace VALVITIX.Office.Fix
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            var wh = new WindowHooker();
+            var hooker = new WindowHooker();
             // Each control the hooker reports is cast to Form and given the app icon. The hook is
             // installed before Run, so FrmMain is created after it.
-            wh.OnHookControl += (o, e) =>
+            hooker.OnHookControl += (o, e) =>
             {
                 var form = e.Control as Form;
                 form.Icon = ResUtil.GetResAsIcon("app.ico");
             };
-            wh.Hook();
+            hooker.Hook();
 
             Application.Run(new FrmMain());
         }
