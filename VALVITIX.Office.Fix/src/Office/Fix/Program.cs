@@ -43,11 +43,11 @@ namespace VALVITIX.Office.Fix
             var regPathXs = new string[] { "\\SOFTWARE\\Classes\\Interface\\", "\\SOFTWARE\\WOW6432Node\\Classes\\Interface\\", "\\SOFTWARE\\Classes\\WOW6432Node\\Interface\\" };
 
             var nodes = new List<string>();
-            foreach (var x in regHKXs)
+            foreach (var hive in regHKXs)
             {
-                foreach (var x2 in regPathXs)
+                foreach (var path in regPathXs)
                 {
-                    nodes.Add(@"" + x + x2 + "");
+                    nodes.Add(hive + path);
                 }
             }
 
@@ -59,9 +59,9 @@ namespace VALVITIX.Office.Fix
             var list = new MSOfficeLib().GetAllOfficeComInterface();
             foreach (var node in nodes)
             {
-                foreach (var x in list)
+                foreach (var typeInfo in list)
                 {
-                    var checkRegPath = node + x.GUID;
+                    var checkRegPath = node + typeInfo.GUID;
                     // With a null default, GetValue returns null both for a missing key and a
                     // missing default value. Only interfaces already registered under this root
                     // get an entry, and no new interface keys are written.
@@ -91,20 +91,20 @@ namespace VALVITIX.Office.Fix
             var list = new MSOfficeLib().GetAllOfficeComClassOrInterface();
             // Classes and interfaces are listed separately, each sorted by name. An item that is
             // neither appears only in the total.
-            var list2 = list.ToList().FindAll(m => m.IsClass).ToList().OrderBy(k => k.Name).ToList();
-            var list3 = list.ToList().FindAll(m => m.IsInterface).ToList().OrderBy(k => k.Name).ToList();
+            var classes = list.ToList().FindAll(m => m.IsClass).ToList().OrderBy(k => k.Name).ToList();
+            var interfaces = list.ToList().FindAll(m => m.IsInterface).ToList().OrderBy(k => k.Name).ToList();
 
             Console.WriteLine("total:" + list.Count);
-            Console.WriteLine("class count:" + list2.Count);
-            Console.WriteLine("interface count:" + list3.Count);
+            Console.WriteLine("class count:" + classes.Count);
+            Console.WriteLine("interface count:" + interfaces.Count);
 
             Console.WriteLine("class:");
-            foreach (var item in list2)
+            foreach (var item in classes)
             {
                 Console.WriteLine(item.Name + " " + item.GUID);
             }
             Console.WriteLine("interface:");
-            foreach (var item in list3)
+            foreach (var item in interfaces)
             {
                 Console.WriteLine(item.Name + " " + item.GUID);
             }
