@@ -246,9 +246,9 @@ namespace VALVITIX.Office.Fix.Core
             {
                 try
                 {
-                    object obj = Microsoft.Win32.Registry.GetValue(reg, "", string.Empty);
-                    if (obj == null) { continue; }
-                    string path = obj.ToString();
+                    object value = Microsoft.Win32.Registry.GetValue(reg, "", string.Empty);
+                    if (value == null) { continue; }
+                    string path = value.ToString();
 
                     pos = path.ToUpper().IndexOf(wordExeName);
                     if (pos == -1) { continue; }

@@ -62,17 +62,17 @@ namespace VALVITIX.Office.Fix.Core
             string loadIntegrationModePath = null;
             foreach (var path in registryPathList)
             {
-                object obj = Microsoft.Win32.Registry.GetValue(path, "", string.Empty);
-                if (obj == null) { continue; }
-                if (string.IsNullOrWhiteSpace(obj.ToString()))
+                object value = Microsoft.Win32.Registry.GetValue(path, "", string.Empty);
+                if (value == null) { continue; }
+                if (string.IsNullOrWhiteSpace(value.ToString()))
                 {
-                    obj = Microsoft.Win32.Registry.GetValue(path, "LocalServer32", string.Empty);
-                    if (obj == null) { continue; }
-                    if (string.IsNullOrWhiteSpace(obj.ToString())) { continue; }
+                    value = Microsoft.Win32.Registry.GetValue(path, "LocalServer32", string.Empty);
+                    if (value == null) { continue; }
+                    if (string.IsNullOrWhiteSpace(value.ToString())) { continue; }
                 }
 
 
-                loadIntegrationModePath = obj.ToString();
+                loadIntegrationModePath = value.ToString();
                 break;
             }
 
