@@ -53,19 +53,19 @@ namespace VALVITIX.Protocol.BrowserAsso
         public int GetAliveProcessCount(Dictionary<string, string> checkingItems, Action<KeyValuePair<string, string>> aliveProcess)
         {
             // Each key counts once, however many instances of it run.
-            int r = 0;
-            var pros = Process.GetProcesses().ToList();
+            int count = 0;
+            var processes = Process.GetProcesses().ToList();
             foreach (var item in checkingItems)
             {
-                if (pros.Exists(prop => prop.ProcessName.Equals(item.Key, StringComparison.InvariantCultureIgnoreCase)))
+                if (processes.Exists(process => process.ProcessName.Equals(item.Key, StringComparison.InvariantCultureIgnoreCase)))
                 {
                     if (aliveProcess != null)
                         aliveProcess(item);
-                    r++;
+                    count++;
                 }
             }
-            pros.Clear();
-            return r;
+            processes.Clear();
+            return count;
         }
 
         /// <summary>
