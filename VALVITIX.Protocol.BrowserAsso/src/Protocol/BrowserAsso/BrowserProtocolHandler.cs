@@ -47,15 +47,15 @@ namespace VALVITIX.Protocol.BrowserAsso
             // automatically, in GetTypes order.
             var types = Assembly.GetExecutingAssembly().GetTypes().ToList().FindAll(m => m.GetInterface(typeof(IBrowserAsso).FullName) != null)
                 .ToList();
-            foreach (var t in types)
+            foreach (var type in types)
             {
-                if (t.IsAbstract)
+                if (type.IsAbstract)
                     continue;
                 // Each type needs a public parameterless constructor, or Activator throws.
-                var ins = Activator.CreateInstance(t) as IBrowserAsso;
-                if (ins == null)
+                var asso = Activator.CreateInstance(type) as IBrowserAsso;
+                if (asso == null)
                     continue;
-                assos.Add(ins);
+                assos.Add(asso);
             }
             return assos;
         }
