@@ -39,7 +39,7 @@ namespace VALVITIX.Tests
         [Fact]
         public void PeriodicCheckIsDueOnFirstUseOrOnceRemindDaysHavePassed()
         {
-            var isDue = typeof(CommandProtocol).GetMethod("baseTimeIsFrmUpdate", BindingFlags.Instance | BindingFlags.NonPublic);
+            var isDue = typeof(CommandProtocol).GetMethod("IsUpdateCheckDue", BindingFlags.Instance | BindingFlags.NonPublic);
             Func<bool> due = () => (bool)isDue.Invoke(new CommandProtocol(), null);
             Action<int> remindedDaysAgo = days => UserConfigStorage.Instance.SetValue("NowTime",
                 DateTime.Now.AddDays(-days).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));

@@ -99,7 +99,7 @@ namespace VALVITIX.EnvAssist.Commands
             }
         }
 
-        private bool baseTimeIsFrmUpdate()
+        private bool IsUpdateCheckDue()
         {
             var baseTimeStr = UserConfigStorage.Instance.GetValue("NowTime", null);
             var remindDaysAfters = UserConfigStorage.Instance.GetValue("RemindDaysAfter", null);
@@ -191,7 +191,7 @@ namespace VALVITIX.EnvAssist.Commands
             {
                 return 0;
             }
-            if (baseTimeIsFrmUpdate())
+            if (IsUpdateCheckDue())
             {
                 FrmSplashMini.CloseSplash();
                 // Taken before reading the config so later instances skip the check while this one
