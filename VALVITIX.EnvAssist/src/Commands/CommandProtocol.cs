@@ -103,29 +103,29 @@ namespace VALVITIX.EnvAssist.Commands
         {
             var baseTimeStr = UserConfigStorage.Instance.GetValue("NowTime", null);
             var remindDaysAfters = UserConfigStorage.Instance.GetValue("RemindDaysAfter", null);
-            bool flag = false;
+            bool isDue = false;
             // Both settings missing or empty counts as first use and always triggers the check.
             if (string.IsNullOrEmpty(baseTimeStr) && string.IsNullOrEmpty(remindDaysAfters))
             {
                 //第一次使用
-               return flag = true;
+               return isDue = true;
             }
             else
             {
                 // If only one setting exists, or either fails to parse, no check is due.
                 if (baseTimeStr != null && remindDaysAfters != null)
                  {
-                    System.DateTime currentDateTime;
-                    int tmp2;
-                    if (DateTime.TryParse(baseTimeStr, out currentDateTime) && int.TryParse(remindDaysAfters, out tmp2))
+                    System.DateTime baseTime;
+                    int remindDays;
+                    if (DateTime.TryParse(baseTimeStr, out baseTime) && int.TryParse(remindDaysAfters, out remindDays))
                      {
                         // Compares whole days only, e.g. base 1st plus 7 days is due from the 8th
                         // at any hour.
-                        if (currentDateTime.AddDays(tmp2).Date <= System.DateTime.Now.Date)
-                            return flag = true;
+                        if (baseTime.AddDays(remindDays).Date <= System.DateTime.Now.Date)
+                            return isDue = true;
                         }
                  }
-            return flag;
+            return isDue;
             }
         }
 
