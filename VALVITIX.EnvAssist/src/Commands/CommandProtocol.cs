@@ -135,9 +135,9 @@ namespace VALVITIX.EnvAssist.Commands
             try
             {
                 GlobalContexts.Logger.Debug("协议内容：" + _value);
-                string s = ValvitixProtocolParser.ExecuteProtocol(_value);
+                string appCode = ValvitixProtocolParser.ExecuteProtocol(_value);
                 // "EA" means the link was for this helper itself, so no component check follows.
-                if (s == "EA")
+                if (appCode == "EA")
                 {
                     return 0;
                 }
@@ -145,7 +145,7 @@ namespace VALVITIX.EnvAssist.Commands
             catch (ProtocolException ex)
             {
                 GlobalContexts.Logger.Error("协议处理异常，", ex);
-                XmTaskDialogCommandButtonInfo[] cbi = null;
+                XmTaskDialogCommandButtonInfo[] commandButtons = null;
                 // Only this message offers the button that opens the environment checker.
                 if (ex.Message.Contains("请通过环境检测工具安装"))
                 {
@@ -166,11 +166,11 @@ namespace VALVITIX.EnvAssist.Commands
                         // Starts a new instance of this same program with the "web" command.
                         System.Diagnostics.Process.Start(VALVITIX.Utils.PathUtil.GetEntryFilePath(), string.Join(" ", arg));
                     };
-                    cbi = new[] { buttonInfo };
+                    commandButtons = new[] { buttonInfo };
                 }
                 Windows.Dialogs.MsgBoxEx.ShowInternal(null, ex.Message, "远帆招标助手", null,
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1,
-                    cbi, null);
+                    commandButtons, null);
                 return -1;
             }
             catch (Exception e)
