@@ -22,10 +22,10 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 		{
 			// An empty or null collection counts as a match in either mode.
 			if (conditions == null || conditions.Count == 0) { return true; }
-			bool r = true;
+			bool matched = true;
 			if (matchMode == ConditionMatchMode.All)
 			{ //必须全部匹配						
-				r = true;
+				matched = true;
 				foreach (var item in conditions)
 				{
 					try
@@ -34,26 +34,26 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 						{
 							continue;
 						}
-						r = false;
+						matched = false;
 						break;
 					}
 					catch (Exception)
 					{
-						r = false;
+						matched = false;
 						break;
 					}
 				}
 			}
 			else if (matchMode == ConditionMatchMode.Any)
 			{ //匹配任意
-				r = false;
+				matched = false;
 				foreach (var item in conditions)
 				{
 					try
 					{
 						if (item.IsMatch())
 						{
-							r = true;
+							matched = true;
 							break;
 						}
 					}
@@ -64,7 +64,7 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
 			{
 				throw new Exception("无效的ConditionMatchMode：" + matchMode);
 			}
-			return r;
+			return matched;
 		}
 
 
