@@ -84,8 +84,8 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
         {
             // Result is cached per process. null means not yet checked, empty means healthy, and
             // any other text is the failure message. Word is started only once.
-            string stateVALVITIX = VALVITIX.AppSettings.MemoryConfigStorage.Instance.GetValue("OFFICE_TIP");
-            if (stateVALVITIX == null)
+            string cachedTip = VALVITIX.AppSettings.MemoryConfigStorage.Instance.GetValue("OFFICE_TIP");
+            if (cachedTip == null)
             {
                 string tip;
                 string version;
@@ -111,7 +111,7 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
             {
                 // Later calls see only the cached text. The cached version and expiry flag are not
                 // re-read here.
-                return string.IsNullOrWhiteSpace(stateVALVITIX);
+                return string.IsNullOrWhiteSpace(cachedTip);
             }
 
         }
@@ -386,11 +386,11 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
                                 {
                                     // Used only when DisplayVersion is empty. The version is read
                                     // from fileName under InstallLocation.
-                                    var RealName = loc.ToString().TrimEnd('\\') + @"\" + fileName;//InstallLocation + FileName,检查文件版本
-                                    if (File.Exists(RealName))
+                                    var filePath = loc.ToString().TrimEnd('\\') + @"\" + fileName;//InstallLocation + FileName,检查文件版本
+                                    if (File.Exists(filePath))
                                     {
                                         is_not_check_again = true;
-                                        return VALVITIX.EnvAssist.Definitions.Conditions.ByFileCondition.GetFileVersion(RealName);
+                                        return VALVITIX.EnvAssist.Definitions.Conditions.ByFileCondition.GetFileVersion(filePath);
                                     }
                                 }
                                 // is_not_check_again is always false here, so a matching entry
@@ -420,17 +420,17 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
             var exePath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
             var driver = Path.Combine(exePath, "VALVITIX.CADriver.Check.exe");
 
-            ProcessStartInfo strInfo = new ProcessStartInfo();//创建路径类
-            strInfo.FileName = driver;
-            strInfo.Arguments = guidStr;
+            ProcessStartInfo startInfo = new ProcessStartInfo();//创建路径类
+            startInfo.FileName = driver;
+            startInfo.Arguments = guidStr;
 
             // Started as a separate process so that registration is checked outside this process's
             // elevated context.
-            using Process pcc = Process.Start(strInfo);
-            pcc.WaitForExit();//等待第二个进程中验证结束返回代码
+            using Process process = Process.Start(startInfo);
+            process.WaitForExit();//等待第二个进程中验证结束返回代码
 
             // Only exit code 0 counts as registered.
-            if (pcc.ExitCode != 0)
+            if (process.ExitCode != 0)
             {
                 return false;
             }
