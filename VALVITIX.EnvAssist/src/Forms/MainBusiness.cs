@@ -142,7 +142,7 @@ namespace VALVITIX.EnvAssist.Forms
 
                         fileName = currentDir + fileName;
 
-                        bool IsFileDownLoadOk = true;
+                        bool needDownload = true;
                         if (File.Exists(fileName))
                         {
                             if (string.IsNullOrWhiteSpace(solution.Md5)) // 不进行md5校验，则为增量文件下载，在客户端有下载缓存校验控制，不会重复下载
@@ -173,12 +173,12 @@ namespace VALVITIX.EnvAssist.Forms
                                 }
                                 else
                                 {
-                                    IsFileDownLoadOk = false;
+                                    needDownload = false;
                                 }
                             }
                         }
 
-                        if (IsFileDownLoadOk)
+                        if (needDownload)
                         {
                             PostFixStateChanged(new FixStateChangedEventArgs(PackageFixState.Download, packageControl, packageInfo, 1));
 
