@@ -267,8 +267,7 @@ namespace VALVITIX.EnvAssist.Forms
                                     }
                                     else
                                     {
-                                        var w = ProcessUtil.RunAsAdmin(pathAndarg[0], pathAndarg[1]);
-                                        w.WaitForExit();
+                                        ProcessUtil.RunAsAdmin(pathAndarg[0], pathAndarg[1]).WaitForExit();
                                     }
 
                                 }
@@ -308,8 +307,7 @@ namespace VALVITIX.EnvAssist.Forms
                             PostPackageInfoControlItemStateChanged(new PackageControlItemStateChangedEventArgs(packageInfo, packageControl));
                             PostFixStateChanged(new FixStateChangedEventArgs(PackageFixState.Error, packageControl, packageInfo, 1));
                             GlobalContexts.Logger.Info($"安装操作被用户取消：{packageInfo.Name},IsInstalled:{packageInfo.IsInstalled},IsVersionMatch:{packageInfo.IsVersionMatch},IsIntegrityMatch:{packageInfo.IsIntegrityMatch}");
-                            var ex = new Exception("安装操作被取消");
-                            throw ex;
+                            throw new Exception("安装操作被取消");
                         }
                     }
                     catch (Exception ex)
