@@ -12,7 +12,7 @@ namespace VALVITIX.EnvAssist.Forms
     {
         public PackageFixState State { get; private set; }
 
-        public Control PackageContrlol { get; private set; }
+        public Control PackageControl { get; private set; }
 
         public PackageInfo PackageInfo { get; private set; }
 
@@ -31,7 +31,7 @@ namespace VALVITIX.EnvAssist.Forms
         public FixStateChangedEventArgs(PackageFixState state, Control packageControl, PackageInfo packageInfo, long progress, long total)
         {
             State = state;
-            PackageContrlol = packageControl;
+            PackageControl = packageControl;
             PackageInfo = packageInfo;
             Progress = progress;
             Total = total;

@@ -539,7 +539,7 @@ namespace VALVITIX.EnvAssist.Forms
         /// <param name="e"></param>
         void _mainBusiness_FixStateChanged(object sender, FixStateChangedEventArgs e)
         {
-            var packageControl = e.PackageContrlol.As<Controls.PackageControlItem>();
+            var packageControl = e.PackageControl.As<Controls.PackageControlItem>();
             // Only Downloading updates the progress numbers. Completed and Error also refresh the
             // shown package state.
             if (e.State == EnvAssist.Controls.PackageFixState.Downloading)

@@ -47,7 +47,7 @@ namespace VALVITIX.EnvAssist.Forms
         /// </summary>
         void mainBusiness_FixStateChanged(object sender, FixStateChangedEventArgs e)
         {
-            var item = e.PackageContrlol as PackageControlItem;
+            var item = e.PackageControl as PackageControlItem;
             if (item == null) return;
             RunTaskInvoke(() =>
             {
