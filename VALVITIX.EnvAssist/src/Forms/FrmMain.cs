@@ -175,9 +175,9 @@ namespace VALVITIX.EnvAssist.Forms
                 }
             };
 
-            var ht1 = new HiddenFunctionTrigger();
-            ht1.Bind(lblName);
-            ht1.Triggered += (o, e) =>
+            var versionSwitcherTrigger = new HiddenFunctionTrigger();
+            versionSwitcherTrigger.Bind(lblName);
+            versionSwitcherTrigger.Triggered += (o, e) =>
             {
                 GlobalContexts.UnlockFile();
 
