@@ -619,13 +619,13 @@ namespace VALVITIX.EnvAssist.Forms
         {
             string text = "Office环境问题，点击修复";
             string lastText = text;
-            using (var cur_g = labelQA.CreateGraphics())
+            using (var graphics = labelQA.CreateGraphics())
             {
                 SizeF sizeWidthHeight = new SizeF();
-                sizeWidthHeight = cur_g.MeasureString(text, this.labelQA.Font); // 测量出文字的宽度和高度
+                sizeWidthHeight = graphics.MeasureString(text, this.labelQA.Font); // 测量出文字的宽度和高度
 
                 var brush = Brushes.Blue;
-                cur_g.Clear(Color.White);
+                graphics.Clear(Color.White);
 
                 if (lastText != text)
                 {
@@ -638,7 +638,7 @@ namespace VALVITIX.EnvAssist.Forms
                     _lastQALabelPos = new PointF(this.labelQA.Size.Width, 0);
 
 
-                cur_g.DrawString(text, labelQA.Font, brush, _lastQALabelPos);
+                graphics.DrawString(text, labelQA.Font, brush, _lastQALabelPos);
             }
         }
 
