@@ -170,11 +170,11 @@ namespace VALVITIX.EnvAssist
 			operation_BeiJing.ButtonClicked += (obj, e) =>
 			{
 				// 获取参数
-				var params2 = "web -v" + Program.GenerateWebParams(Definitions.Roles.RoleType.Full,
+				var webArgs = "web -v" + Program.GenerateWebParams(Definitions.Roles.RoleType.Full,
 					RegionType.BeiJingVersion);
 
 				// 重启
-				Process.Start(Application.ExecutablePath, params2);
+				Process.Start(Application.ExecutablePath, webArgs);
 				// 关闭自身
 				Environment.Exit(0);
 			};
@@ -189,11 +189,11 @@ namespace VALVITIX.EnvAssist
 			operation_ShanXi.ButtonClicked += (obj, e) =>
 			{
 				// 获取参数
-				var params2 = "web -v" + Program.GenerateWebParams(Definitions.Roles.RoleType.Full,
+				var webArgs = "web -v" + Program.GenerateWebParams(Definitions.Roles.RoleType.Full,
 					RegionType.ShanXiVersion);
 
 				// 重启
-				Process.Start(Application.ExecutablePath, params2);
+				Process.Start(Application.ExecutablePath, webArgs);
 				// 关闭自身
 				Environment.Exit(0);
 			};
