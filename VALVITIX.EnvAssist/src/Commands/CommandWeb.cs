@@ -66,8 +66,8 @@ namespace VALVITIX.EnvAssist.Commands
             StartupArgument arg = null;
             try
             {
-                var secryptor = new CryptographyAES();
-                string jsonArg = secryptor.DecryptFromBase64(args);
+                var aes = new CryptographyAES();
+                string jsonArg = aes.DecryptFromBase64(args);
                 arg = JsonConvert.DeserializeObject<StartupArgument>(jsonArg);
             }
             catch (Exception)
