@@ -53,11 +53,11 @@ namespace VALVITIX.EnvAssist
 		{
 			Uri uri = new Uri(url);
 			url = uri.Scheme + "://" + uri.Authority + client;
-			return GetWebStatusCode(url, 3000) ? url : null;
+			return IsUrlReachable(url, 3000) ? url : null;
 		}
 
 		/// 指定url能否访问
-		private static bool GetWebStatusCode(string url, int timeout)
+		private static bool IsUrlReachable(string url, int timeout)
 		{
 			System.Net.HttpWebRequest httpRequest = null;
 			try
