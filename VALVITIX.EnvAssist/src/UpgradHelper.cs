@@ -8,9 +8,9 @@ namespace VALVITIX.EnvAssist
 	public class UpgradHelper
 	{
 
-		public static void AutoUpdate(string[] args, string AutoUpdateConfig, string client)
+		public static void AutoUpdate(string[] args, string AutoUpdateConfig, string configPath)
 		{
-			client = "/" + client.TrimStart('/');
+			configPath = "/" + configPath.TrimStart('/');
 			// 如果启用了离线模式
 			var argsTxt = String.Join(" ", args);
 			var url = SelectUrl(argsTxt);
@@ -20,7 +20,7 @@ namespace VALVITIX.EnvAssist
 				return;
 			}
 			// 尝试使用离线验证
-			var offlineConfigPath = OfflineCkeck(url, client);
+			var offlineConfigPath = OfflineCkeck(url, configPath);
 			if (offlineConfigPath != null)
 			{
 				TDLib.SimpleUpdate.Updater.Instance.BeginCheckUpdate(offlineConfigPath);
@@ -49,10 +49,10 @@ namespace VALVITIX.EnvAssist
 			return null;
 		}
 
-		private static string OfflineCkeck(string url, string client)
+		private static string OfflineCkeck(string url, string configPath)
 		{
 			Uri uri = new Uri(url);
-			url = uri.Scheme + "://" + uri.Authority + client;
+			url = uri.Scheme + "://" + uri.Authority + configPath;
 			return IsUrlReachable(url, 3000) ? url : null;
 		}
 
