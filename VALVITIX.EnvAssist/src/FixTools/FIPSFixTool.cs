@@ -30,10 +30,10 @@ namespace VALVITIX.EnvAssist.FixTools
             Encoding encoding = Encoding.GetEncoding("gb2312");
             String content = ResUtil.GetResAsText("FipsAlgorithmPolicy.reg", encoding);
             
-            String tmp = PathUtil.GetTempRandomFile(".reg");
-            File.WriteAllText(tmp, content, encoding);
+            String regFile = PathUtil.GetTempRandomFile(".reg");
+            File.WriteAllText(regFile, content, encoding);
 
-            RunRegFile(tmp);
+            RunRegFile(regFile);
         }
     }
 }

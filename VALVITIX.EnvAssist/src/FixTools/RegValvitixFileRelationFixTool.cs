@@ -33,10 +33,10 @@ namespace VALVITIX.EnvAssist.FixTools
             String content = ResUtil.GetResAsText("VALVITIX_File_Relation.reg", encoding);
             content = content.Replace("%InstallDir%", installDir.Replace("\\", "\\\\"));
 
-            String tmp = PathUtil.GetTempRandomFile(".reg");
-            File.WriteAllText(tmp, content, encoding);
+            String regFile = PathUtil.GetTempRandomFile(".reg");
+            File.WriteAllText(regFile, content, encoding);
 
-            RunRegFile(tmp);
+            RunRegFile(regFile);
         }
 
         public override bool Check()

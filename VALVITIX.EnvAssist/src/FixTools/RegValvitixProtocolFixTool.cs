@@ -23,9 +23,9 @@ namespace VALVITIX.EnvAssist.FixTools
             Encoding encoding = Encoding.GetEncoding("gb2312");
             String content = ResUtil.GetResAsText("VALVITIX_Http_Protocol.reg", encoding);
             content = content.Replace("%EnvAssist%", path.Replace("\\", "\\\\"));
-            String tmp = PathUtil.GetTempRandomFile(".reg");
-            File.WriteAllText(tmp, content, encoding);
-            RunRegFile(tmp);
+            String regFile = PathUtil.GetTempRandomFile(".reg");
+            File.WriteAllText(regFile, content, encoding);
+            RunRegFile(regFile);
         }
 
         public override bool Check()
