@@ -25,8 +25,8 @@ namespace VALVITIX.EnvAssist.Definitions
 
             Type type = value.GetType();
             //对应的Id列表
-            List<String> attrs = (List<String>)type.GetProperty("Ids").GetValue(value, null);
-            writer.WriteValue(attrs[0]);
+            List<String> ids = (List<String>)type.GetProperty("Ids").GetValue(value, null);
+            writer.WriteValue(ids[0]);
         }
 
         public override Object ReadJson(JsonReader reader, Type objectType, Object existingValue, JsonSerializer serializer)
