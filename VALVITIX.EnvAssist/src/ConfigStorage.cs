@@ -70,8 +70,8 @@ namespace VALVITIX.EnvAssist
                     string type = solutionNode.Attributes["type"].Value;
                     string url = solutionNode.Attributes["url"].Value;
 
-                    SolutionType st = AbstractEnumType.Parse<SolutionType>(type);
-                    if (st == SolutionType.Download)//下载安装
+                    SolutionType solutionType = AbstractEnumType.Parse<SolutionType>(type);
+                    if (solutionType == SolutionType.Download)//下载安装
                     {
                         string fileName = solutionNode.GetAttributeValue<string>("filename", "");
                         string args = solutionNode.GetAttributeValue<string>("arguments", "");
@@ -112,7 +112,7 @@ namespace VALVITIX.EnvAssist
 
                         solution = inst;
                     }
-                    else if (st == SolutionType.Visit)//访问网页
+                    else if (solutionType == SolutionType.Visit)//访问网页
                     {
                         solution = new VisitSolution();
                         solution.Url = url;
