@@ -121,7 +121,7 @@ using VALVITIX.EnvAssist.Definitions.Solutions;
             string valVer = "未知";
             if (!string.IsNullOrWhiteSpace(ver))
             {
-                valVer = ver.ToString();
+                valVer = ver;
             }
             this.labelPackageLocalVersion.Text = valVer;
         }
@@ -134,7 +134,7 @@ using VALVITIX.EnvAssist.Definitions.Solutions;
             // is.
             if (ver != null)
             {
-                valVer = ver.ToString();
+                valVer = ver;
             }
             this.labelPackageServerVersion.Text = valVer;
         }
