@@ -500,14 +500,14 @@ namespace VALVITIX.EnvAssist.Forms
         /// <summary>
         /// 单个修复按钮点击
         /// </summary>
-        void SinglePackageIntallButtonClicked(Controls.PackageControlItem packetItemControl, PackageInfo packageInfo)
+        void SinglePackageIntallButtonClicked(Controls.PackageControlItem packageItemControl, PackageInfo packageInfo)
         {
             // Clicks on a package that is already installing are ignored.
             if (packageInfo.IsRunning) return;
 
             // ReInstall and Error states reinstall after confirmation even when the package
             // matches. Other states only install unmatched packages.
-            if (packetItemControl.CurButtonState == EnvAssist.Controls.PackageFixState.ReInstall || packetItemControl.CurButtonState == EnvAssist.Controls.PackageFixState.Error)
+            if (packageItemControl.CurButtonState == EnvAssist.Controls.PackageFixState.ReInstall || packageItemControl.CurButtonState == EnvAssist.Controls.PackageFixState.Error)
             {
                 // One-key install calls this from a worker thread, so the question is asked on the UI thread.
                 if ((DialogResult)Invoke(new Func<DialogResult>(() => MsgBoxEx.Confirm("确定要重新安装[" + packageInfo.Name + "]?", this, MessageBoxDefaultButton.Button2))) != DialogResult.OK)
@@ -515,7 +515,7 @@ namespace VALVITIX.EnvAssist.Forms
             }
             else if (packageInfo.IsMatched()) return;
 
-            _mainBusiness.FixPackage(packageInfo, packetItemControl);
+            _mainBusiness.FixPackage(packageInfo, packageItemControl);
         }
         /// <summary>
         /// 修复某个模块后更新包状态
