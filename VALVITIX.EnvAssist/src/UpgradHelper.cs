@@ -67,7 +67,7 @@ namespace VALVITIX.EnvAssist
 				httpRequest.Timeout = timeout;
 
 				System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)httpRequest.GetResponse();
-				return Convert.ToInt32(response.StatusCode) == 200;
+				return response.StatusCode == System.Net.HttpStatusCode.OK;
 			}
 			catch (Exception)
 			{
