@@ -177,8 +177,7 @@ namespace VALVITIX.EnvAssist
 			// 将角色和区域序列化为json
 			string json = Newtonsoft.Json.JsonConvert.SerializeObject(startupArgument);
 			// 加密
-			string encjson = new CryptographyAES().EncryptToBase64(json);
-			return encjson;
+			return new CryptographyAES().EncryptToBase64(json);
 		}
 
 

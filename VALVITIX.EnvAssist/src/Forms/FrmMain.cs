@@ -674,8 +674,7 @@ namespace VALVITIX.EnvAssist.Forms
             // 218 − 27 = 705, which is its designer Left.
             if (control.Parent != null)
             {
-                var width = control.Width;
-                control.Left = parentControl.Width - width - distanceFromRight;
+                control.Left = parentControl.Width - control.Width - distanceFromRight;
             }
         }
 

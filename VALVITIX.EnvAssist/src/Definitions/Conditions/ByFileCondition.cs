@@ -51,9 +51,7 @@ namespace VALVITIX.EnvAssist.Definitions.Conditions
             // A missing file or one without a version resource has no version.
             if (!File.Exists(path)) return null;
             FileVersionInfo info = FileVersionInfo.GetVersionInfo(path);
-            String version = info.ProductVersion?.Replace(",", ".").Replace(" ", "");
-
-            return version;
+            return info.ProductVersion?.Replace(",", ".").Replace(" ", "");
         }
     }
 }
