@@ -177,12 +177,10 @@ namespace VALVITIX.EnvAssist
             XmlNode node = packageNode.SelectSingleNode(conditionNodeName);
             if (node == null) { return; }
 
-            ConditionCollection conditionGroup = conditions;
-
             XmlNodeList conditionNodeList = node.SelectNodes("Condition");
 
-            conditionGroup.MatchMode = AbstractEnumType.Parse<ConditionMatchMode>(node.GetAttributeValue<string>("matchMode", "Any"));
-            if(conditionGroup.MatchMode == null)
+            conditions.MatchMode = AbstractEnumType.Parse<ConditionMatchMode>(node.GetAttributeValue<string>("matchMode", "Any"));
+            if(conditions.MatchMode == null)
             {
                 throw new Exception("matchMode值无效！");
             }
