@@ -621,8 +621,7 @@ namespace VALVITIX.EnvAssist.Forms
             string lastText = text;
             using (var graphics = labelQA.CreateGraphics())
             {
-                SizeF sizeWidthHeight = new SizeF();
-                sizeWidthHeight = graphics.MeasureString(text, this.labelQA.Font); // 测量出文字的宽度和高度
+                SizeF sizeWidthHeight = graphics.MeasureString(text, this.labelQA.Font); // 测量出文字的宽度和高度
 
                 var brush = Brushes.Blue;
                 graphics.Clear(Color.White);
